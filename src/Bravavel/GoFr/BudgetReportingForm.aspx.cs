@@ -1,0 +1,60 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
+using System.Linq.Expressions;
+using System.Linq.Dynamic;
+using System.Web.UI;
+using Bravavel.CACIntegration.Commons;
+using Bravavel.CACIntegration.Commons.Web;
+using Bravavel.CACIntegration.Commons.Log;
+using Bravavel.GoFr.Facade;
+using Bravavel.GoFr.DataLayer;
+using Bravavel.GoFr.DataLayer.Wrappers;
+using Bravavel.GoFr.CustomControls;
+using Bravavel.Commons.Utils;
+using Bravavel.Commons.Utils.Extensions;
+using Bravavel.GoFr.Controls;
+
+namespace Bravavel.GoFr
+{
+    public partial class BudgetReportingForm : BasePage
+    {
+        /// <summary>
+        /// Runs in PreInit because MasterPageFile can only be set before the page's Init stage;
+        /// setting it later throws an exception.
+        /// </summary>
+        protected void Page_PreInit(object sender, EventArgs e)
+        {
+            using (QPDataContext context = new QPDataContext())
+            {
+                // The page name is the text after the last '/' of the full request URL, query
+                // string included, so "x.aspx?a=1" does not equal a stored title "x.aspx". When no
+                // page matches, the result is null and the path becomes "~/MasterPages/".
+                string masterPageName = (from p in context.Pages
+                                         from mp in context.TemplatesArticles
+                                         where p.Title == HttpContext.Current.Request.Url.ToString().Split(new char[] { '/' }).Last() && (int?)(p.RelationMasterPage_ID) == mp.Id
+                                         select mp.Title).FirstOrDefault();
+                this.Page.MasterPageFile = "~/MasterPages/" + masterPageName;
+            }
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+
+        public override void OnLoginFormAuthorized()
+        {
+            // Redirects to the last URL segment, a relative path, so the reader comes back to this
+            // same page.
+            Response.Redirect(HttpContext.Current.Request.Url.ToString().Split(new char[] { '/' }).Last());
+        }
+    }
+}

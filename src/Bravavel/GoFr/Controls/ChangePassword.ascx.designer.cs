@@ -1,0 +1,7 @@
+namespace Bravavel.GoFr.Controls
+{
+    public partial class ChangePassword
+    {
+        protected global::System.Web.UI.WebControls.Button btnChange;
+    }
+}

@@ -1,0 +1,18 @@
+namespace Bravavel.GoFr.MasterPages
+{
+	public partial class Site3
+	{
+		protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+		protected global::System.Web.UI.WebControls.ContentPlaceHolder head;
+		protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+		protected global::System.Web.UI.ScriptManager ScriptManager1;
+		protected global::System.Web.UI.WebControls.PlaceHolder PlaceholderReg;
+		protected global::System.Web.UI.WebControls.Literal LitName;
+		protected global::Bravavel.CACIntegration.Commons.Web.Controls.LogoutForm Logout;
+		protected global::Bravavel.GoFr.Controls.MenuControl MenuControl1;
+		protected global::System.Web.UI.WebControls.Repeater RepeaterPartners;
+		protected global::System.Web.UI.WebControls.Literal litPAgeTitle;
+		protected global::System.Web.UI.WebControls.ContentPlaceHolder ContentPlaceHolderCenterPanel;
+		protected global::System.Web.UI.WebControls.Repeater RepeaterFooter;
+	}
+}

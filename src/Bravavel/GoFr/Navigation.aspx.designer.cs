@@ -1,0 +1,7 @@
+namespace Bravavel.GoFr
+{
+    public partial class Navigation
+    {
+        protected global::Bravavel.GoFr.Controls.TreeContentsControl TreeControl;
+    }
+}

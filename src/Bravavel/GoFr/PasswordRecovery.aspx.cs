@@ -1,0 +1,17 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Bravavel.CACIntegration.Commons.Web;
+
+namespace Bravavel.GoFr
+{
+    public partial class PasswordRecovery : BasePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Control control = LoadControl("Controls/PasswordRecoveryForm.ascx");
+            PlaceHolderCC.Controls.Add(control);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Bravavel.GoFr
+{
+    public partial class Profile
+    {
+        protected global::Bravavel.GoFr.Controls.CenterBlockControl CenterBlockControl1;
+    }
+}

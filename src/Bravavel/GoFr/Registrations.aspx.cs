@@ -1,0 +1,51 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
+using System.Linq.Expressions;
+using System.Linq.Dynamic;
+using System.Web.UI;
+using Bravavel.CACIntegration.Commons;
+using Bravavel.CACIntegration.Commons.Web;
+using Bravavel.CACIntegration.Commons.Log;
+using Bravavel.GoFr.Facade;
+using Bravavel.GoFr.DataLayer;
+using Bravavel.GoFr.DataLayer.Wrappers;
+using Bravavel.GoFr.CustomControls;
+using Bravavel.Commons.Utils;
+using Bravavel.Commons.Utils.Extensions;
+using Bravavel.GoFr.Controls;
+
+namespace Bravavel.GoFr
+{
+    public partial class Registrations : BasePage
+    {
+        /// <summary>
+        /// PreInit is the last point at which MasterPageFile may be set.
+        /// </summary>
+        protected void Page_PreInit(object sender, EventArgs e)
+        {
+            using (QPDataContext context = new QPDataContext())
+            {
+                // The page name is the final URL segment, query string included. The first
+                // matching layout's title is used; with no match, the path is just
+                // "~/MasterPages/".
+                string masterPageName = (from p in context.Pages
+                                         from mp in context.TemplatesArticles
+                                         where p.Title == HttpContext.Current.Request.Url.ToString().Split(new char[] { '/' }).Last() && (int?)(p.RelationMasterPage_ID) == mp.Id
+                                         select mp.Title).FirstOrDefault();
+                this.Page.MasterPageFile = "~/MasterPages/" + masterPageName;
+            }
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

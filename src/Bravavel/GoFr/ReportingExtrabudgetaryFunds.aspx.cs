@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Bravavel.CACIntegration.Commons.Web;
+using SharpPieces.Web.Controls;
+namespace Bravavel.GoFr
+{
+	public partial class ReportingExtrabudgetaryFunds : BasePage
+	{
+		/// <summary>
+		/// The master page has to be set in PreInit, because ASP.NET rejects a change to
+		/// MasterPageFile after that event.
+		/// </summary>
+		protected void Page_PreInit(object sender, EventArgs e)
+		{
+			using (var context = new QPDataContext())
+			{
+				// Pages are matched by Title against the last URL segment, query string included,
+				// so "x.aspx?id=1" finds no page.
+				var MasterPage = context.Pages
+					.SelectMany(p => context.TemplatesArticles, (p, mp) => new
+					{
+						p,
+						mp
+					})
+					.Where(pair => 
+						pair.p.Title == Enumerable.Last(HttpContext.Current.Request.Url.ToString().Split(new char[] { '/' })) && 
+						pair.p.RelationMasterPage_ID == pair.mp.Id)
+					.Select(pair => pair.mp.Title)
+					.FirstOrDefault();
+				// With no match MasterPage is null and the path becomes "~/MasterPages/", which is
+				// not a master file.
+				Page.MasterPageFile = "~/MasterPages/" + MasterPage;
+			}
+		}
+		protected void Page_Load(object sender, EventArgs e)
+		{
+		}
+
+		public override void OnLoginFormAuthorized()
+		{
+			// Redirects to the last URL segment as a relative address, keeping any query string.
+			Response.Redirect(Request.Url.ToString().Split('/').Last());
+		}
+	}
+}

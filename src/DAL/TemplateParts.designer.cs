@@ -1,0 +1,520 @@
+#pragma warning disable 1591
+
+namespace DAL
+{
+	using System.Data.Linq;
+	using System.Data.Linq.Mapping;
+	using System.Data;
+	using System.Collections.Generic;
+	using System.Linq;
+	using System.Linq.Expressions;
+	using System.ComponentModel;
+	using System;
+
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.CONTENT_431")]
+	public class TemplateParts : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+		
+		private int _Id;
+		
+		private int _StatusTypeId;
+		
+		private bool _Visible;
+		
+		private bool _Archive;
+		
+		private System.DateTime _Created;
+		
+		private System.DateTime _Modified;
+		
+		private int _LastModifiedBy;
+		
+		private string _Title;
+		
+		private string _AuthUser;
+		
+		private string _GuestUser;
+		
+		private System.Nullable<int> _OrderBy;
+		
+		private System.Nullable<bool> _IsActiv;
+		
+		private System.Nullable<int> _RelationPosition;
+		
+		private System.Nullable<int> _RelationMasterPage;
+		
+		private EntityRef<TemplatesPosition> _RelationPosition1;
+		
+		private EntityRef<Templates> _RelationMasterPage1;
+		
+		private EntityRef<StatusType> _StatusType;
+
+        private void OnLoaded()
+        {
+
+
+            _Title = LinqHelper.Context.ReplacePlaceholders(_Title);
+
+
+            _AuthUser = LinqHelper.Context.ReplacePlaceholders(_AuthUser);
+
+
+            _GuestUser = LinqHelper.Context.ReplacePlaceholders(_GuestUser);
+        }
+
+        private void OnCreated()
+        {
+
+
+
+            this._Visible = true;
+            this._Archive = false;
+            this._StatusTypeId = 157;
+            this._StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == this._StatusTypeId);
+        }
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="CONTENT_ITEM_ID", Storage="_Id", AutoSync=AutoSync.OnInsert, DbType="Decimal(18,0) IDENTITY NOT NULL", IsPrimaryKey=true, IsDbGenerated=true)]
+		public int Id
+		{
+			get
+			{
+				return this._Id;
+			}
+			set
+			{
+				if ((this._Id != value))
+				{
+					this.SendPropertyChanging();
+					this._Id = value;
+					this.SendPropertyChanged("Id");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="CONTENT_ITEM_ID")]
+		public decimal CONTENT_ITEM_ID
+		{
+			get
+			{
+				return (decimal)this.Id;
+			}
+			set
+			{
+               this.Id = (int)value;
+
+
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="STATUS_TYPE_ID", Storage="_StatusTypeId", DbType="Decimal(18,0) NOT NULL")]
+		public int StatusTypeId
+		{
+			get
+			{
+				return this._StatusTypeId;
+			}
+			set
+			{
+				if ((this._StatusTypeId != value))
+				{
+					this.SendPropertyChanging();
+					this._StatusTypeId = value;
+					this.SendPropertyChanged("StatusTypeId");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="VISIBLE", Storage="_Visible", DbType="Decimal(18,0) NOT NULL")]
+		public bool Visible
+		{
+			get
+			{
+				return this._Visible;
+			}
+			set
+			{
+				if ((this._Visible != value))
+				{
+					this.SendPropertyChanging();
+					this._Visible = value;
+					this.SendPropertyChanged("Visible");
+				}
+			}
+		}
+		
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="VISIBLE")]
+		public decimal VISIBLE
+		{
+			get
+			{
+				return (decimal)(this.Visible ? 1 : 0);
+			}
+			set
+			{
+				this.Visible = (value == 1 ? true : false);
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="ARCHIVE", Storage="_Archive", DbType="Decimal(18,0) NOT NULL")]
+		public bool Archive
+		{
+			get
+			{
+				return this._Archive;
+			}
+			set
+			{
+				if ((this._Archive != value))
+				{
+					this.SendPropertyChanging();
+					this._Archive = value;
+					this.SendPropertyChanged("Archive");
+				}
+			}
+		}
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Name = "ARCHIVE")]
+		public decimal ARCHIVE
+		{
+			get
+			{
+				return (decimal)(this.Archive ? 1 : 0);
+			}
+			set
+			{
+				this.Archive = (value == 1 ? true : false);
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="CREATED", Storage="_Created", DbType="DateTime NOT NULL")]
+		public System.DateTime Created
+		{
+			get
+			{
+				return this._Created;
+			}
+			set
+			{
+				if ((this._Created != value))
+				{
+					this.SendPropertyChanging();
+					this._Created = value;
+					this.SendPropertyChanged("Created");
+				}
+			}
+		}
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Name = "CREATED")]
+		public System.DateTime CREATED
+		{
+			get
+			{
+				return this.Created;
+			}
+			set
+			{
+				this.Created = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="MODIFIED", Storage="_Modified", DbType="DateTime NOT NULL")]
+		public System.DateTime Modified
+		{
+			get
+			{
+				return this._Modified;
+			}
+			set
+			{
+				if ((this._Modified != value))
+				{
+					this.SendPropertyChanging();
+					this._Modified = value;
+					this.SendPropertyChanged("Modified");
+				}
+			}
+		}
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Name = "MODIFIED")]
+		public System.DateTime MODIFIED
+		{
+			get
+			{
+				return this.Modified;
+			}
+			set
+			{
+				this.Modified = value;
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="LAST_MODIFIED_BY", Storage="_LastModifiedBy", DbType="Decimal(18,0) NOT NULL")]
+		public int LastModifiedBy
+		{
+			get
+			{
+				return this._LastModifiedBy;
+			}
+			set
+			{
+				if ((this._LastModifiedBy != value))
+				{
+					this.SendPropertyChanging();
+					this._LastModifiedBy = value;
+					this.SendPropertyChanged("LastModifiedBy");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="[Title]", Storage="_Title", DbType="NVarChar(255)")]
+		public string Title
+		{
+			get
+			{
+				return this._Title;
+			}
+			set
+			{
+				if ((this._Title != value))
+				{
+					this.SendPropertyChanging();
+					this._Title = value;
+					this.SendPropertyChanged("Title");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="[AuthUser]", Storage="_AuthUser", DbType="NText", UpdateCheck=UpdateCheck.Never)]
+		public string AuthUser
+		{
+			get
+			{
+				return this._AuthUser;
+			}
+			set
+			{
+				if ((this._AuthUser != value))
+				{
+					this.SendPropertyChanging();
+					this._AuthUser = value;
+					this.SendPropertyChanged("AuthUser");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="[GuestUser]", Storage="_GuestUser", DbType="NText", UpdateCheck=UpdateCheck.Never)]
+		public string GuestUser
+		{
+			get
+			{
+				return this._GuestUser;
+			}
+			set
+			{
+				if ((this._GuestUser != value))
+				{
+					this.SendPropertyChanging();
+					this._GuestUser = value;
+					this.SendPropertyChanged("GuestUser");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="[OrderBy]", Storage="_OrderBy", DbType="Decimal(38,0)")]
+		public System.Nullable<int> OrderBy
+		{
+			get
+			{
+				return this._OrderBy;
+			}
+			set
+			{
+				if ((this._OrderBy != value))
+				{
+					this.SendPropertyChanging();
+					this._OrderBy = value;
+					this.SendPropertyChanged("OrderBy");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="[IsActiv]", Storage="_IsActiv", DbType="Decimal(18,0)")]
+		public System.Nullable<bool> IsActiv
+		{
+			get
+			{
+				return this._IsActiv;
+			}
+			set
+			{
+				if ((this._IsActiv != value))
+				{
+					this.SendPropertyChanging();
+					this._IsActiv = value;
+					this.SendPropertyChanged("IsActiv");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="[RelationPosition]", Storage="_RelationPosition", DbType="Decimal(18,0)")]
+		public System.Nullable<int> RelationPosition_ID
+		{
+			get
+			{
+				return this._RelationPosition;
+			}
+			set
+			{
+				if ((this._RelationPosition != value))
+				{
+					this.SendPropertyChanging();
+					this._RelationPosition = value;
+					this.SendPropertyChanged("RelationPosition_ID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="[RelationMasterPage]", Storage="_RelationMasterPage", DbType="Decimal(18,0)")]
+		public System.Nullable<int> RelationMasterPage_ID
+		{
+			get
+			{
+				return this._RelationMasterPage;
+			}
+			set
+			{
+				if ((this._RelationMasterPage != value))
+				{
+					this.SendPropertyChanging();
+					this._RelationMasterPage = value;
+					this.SendPropertyChanged("RelationMasterPage_ID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="RelationPosition_TemplateParts", Storage="_RelationPosition1", ThisKey="RelationPosition_ID", OtherKey="Id", IsForeignKey=true)]
+		public TemplatesPosition RelationPosition
+		{
+			get
+			{
+				return this._RelationPosition1.Entity;
+			}
+			set
+			{
+				TemplatesPosition previousValue = this._RelationPosition1.Entity;
+				if (((previousValue != value) 
+							|| (this._RelationPosition1.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					if ((previousValue != null))
+					{
+						this._RelationPosition1.Entity = null;
+						previousValue.TemplateParts.Remove(this);
+					}
+					this._RelationPosition1.Entity = value;
+					if ((value != null))
+					{
+						value.TemplateParts.Add(this);
+						this._RelationPosition = value.Id;
+					}
+					else
+					{
+						this._RelationPosition = default(Nullable<int>);
+					}
+					this.SendPropertyChanged("RelationPosition");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="RelationMasterPage_TemplateParts", Storage="_RelationMasterPage1", ThisKey="RelationMasterPage_ID", OtherKey="Id", IsForeignKey=true)]
+		public Templates RelationMasterPage
+		{
+			get
+			{
+				return this._RelationMasterPage1.Entity;
+			}
+			set
+			{
+				Templates previousValue = this._RelationMasterPage1.Entity;
+				if (((previousValue != value) 
+							|| (this._RelationMasterPage1.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					if ((previousValue != null))
+					{
+						this._RelationMasterPage1.Entity = null;
+						previousValue.TemplateParts.Remove(this);
+					}
+					this._RelationMasterPage1.Entity = value;
+					if ((value != null))
+					{
+						value.TemplateParts.Add(this);
+						this._RelationMasterPage = value.Id;
+					}
+					else
+					{
+						this._RelationMasterPage = default(Nullable<int>);
+					}
+					this.SendPropertyChanged("RelationMasterPage");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="StatusType_ContentItem", Storage="_StatusType", ThisKey="StatusTypeId", OtherKey="Id", IsForeignKey=true)]
+		public StatusType StatusType
+		{
+			get
+			{
+				return this._StatusType.Entity;
+			}
+			set
+			{
+				StatusType previousValue = this._StatusType.Entity;
+				if ((previousValue != value))
+				{
+					this.SendPropertyChanging();
+					this._StatusType.Entity = value;
+					this.SendPropertyChanged("StatusType");
+				}
+			}
+		}
+
+
+
+
+
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+		
+		public TemplateParts()
+		{
+			this._RelationPosition1 = default(EntityRef<TemplatesPosition>);
+			this._RelationMasterPage1 = default(EntityRef<Templates>);
+			this._StatusType = default(EntityRef<StatusType>);
+			OnCreated();
+		}
+		
+
+	}
+}
+#pragma warning restore 1591

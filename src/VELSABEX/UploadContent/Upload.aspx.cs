@@ -1,0 +1,157 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Xml;
+using System.Xml.Linq;
+using log4net;
+
+namespace VELSABEX.UploadContent
+{
+    public partial class Upload : System.Web.UI.Page
+    {
+        private static readonly ILog log = LogManager.GetLogger(typeof(Upload));
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsAuthorized(Request))
+            {
+                Response.Redirect("UploadLogin.aspx");
+            }
+        }
+
+        private static bool IsAuthorized(HttpRequest request)
+        {
+            HttpCookie cookie = request.Cookies["AuthTime"];
+            if (cookie == null || String.IsNullOrEmpty(cookie.Value))
+            {
+                return false;
+            }
+            try
+            {
+                FormsAuthenticationTicket ticket = FormsAuthentication.Decrypt(cookie.Value);
+                return ticket != null && !ticket.Expired;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        protected void ButtonUploadContent_Click(object sender, EventArgs e)
+        {
+            //Сначала чистим БД
+            using (QPDataContext context = new QPDataContext())
+            {
+                var c = from a in context.AgencyCitys
+                        select a;
+                context.AgencyCitys.DeleteAllOnSubmit(c);
+                context.SubmitChanges();
+
+                var s = from a in context.AgencyArticles
+                        select a;
+                context.AgencyArticles.DeleteAllOnSubmit(s);
+                context.SubmitChanges();
+            }
+
+            bool IsXML = false;
+            String SaveLocation = Server.MapPath("../upload/images/");
+            if (FileUploadXML.HasFile)
+            {
+                String Extension = System.IO.Path.GetExtension(FileUploadXML.FileName).ToString();
+                if (Extension == ".xml")
+                {
+                    IsXML = true;
+                }
+            }
+
+            if (IsXML)
+            {
+                try
+                {
+                    FileUploadXML.PostedFile.SaveAs(SaveLocation + FileUploadXML.FileName);
+
+                    XmlReaderSettings settings = new XmlReaderSettings();
+                    settings.DtdProcessing = DtdProcessing.Prohibit;
+                    settings.XmlResolver = null;
+                    XElement xmlFile;
+                    using (XmlReader reader = XmlReader.Create(SaveLocation + FileUploadXML.FileName, settings))
+                    {
+                        xmlFile = XElement.Load(reader);
+                    }
+                    var sheets =
+                        from c in xmlFile.Elements()
+                        where c.Name.LocalName == "Worksheet" && c.FirstAttribute.Value == "Лист1"
+                        select c;
+
+                    var tables = from qq in sheets.Elements()
+                                 where qq.Name.LocalName == "Table"
+                                 select qq;
+
+                    var rows = from r in tables.Elements()
+                               where r.Name.LocalName == "Row"
+                               select r.Elements().First().Value;
+
+                    foreach (var row2 in rows.Distinct())
+                    {
+                        using (QPDataContext context = new QPDataContext())
+                        {
+                            if (!String.IsNullOrEmpty(row2) && row2 != "Worksheet")
+                            {
+                                AgencyCity agencycity = new AgencyCity();
+
+                                agencycity.Title = row2;
+
+                                context.AgencyCitys.InsertOnSubmit(agencycity);
+                                context.SubmitChanges();
+                            }
+                        }
+                    }
+
+                    var rows2 =
+                        from r in tables.Elements()
+                        where r.Name.LocalName == "Row"
+                        select r.Elements();
+
+                    foreach (var row in rows2)
+                    {
+                        using (QPDataContext context = new QPDataContext())
+                        {
+                            if (!String.IsNullOrEmpty(row.First().Value) && row.First().Value != "Worksheet")
+                            {
+                                int id = (from ac in context.AgencyCitys
+                                          where ac.Title == row.First().Value
+                                          select ac.Id).FirstOrDefault();
+
+                                Agency agency = new Agency();
+
+                                agency.RelationAgencyCity_ID = id;
+
+                                agency.Title = row.Take(3).Last().Value;
+                                agency.Phone = row.Take(4).Last().Value;
+                                agency.Email = row.Take(5).Last().Value;
+                                agency.URL = row.Take(7).Last().Value;
+
+                                context.AgencyArticles.InsertOnSubmit(agency);
+                                context.SubmitChanges();
+                            }
+                        }
+                    }
+                    LabelMsg.ForeColor = System.Drawing.Color.Green;
+                    LabelMsg.Text = "Данные загружены";
+                }
+                catch (Exception ex)
+                {
+                    LabelMsg.ForeColor = System.Drawing.Color.Red;
+                    LabelMsg.Text = "Произошли ошибки: <br/>" + ex.ToString();
+                }
+            }
+            else
+            {
+                LabelMsg.ForeColor = System.Drawing.Color.Red;
+                LabelMsg.Text = "Загруженный файл не является файлом Microsoft Office Excel 97-2003 (.xls) или файл не загружен";
+            }
+        }
+    }
+}
