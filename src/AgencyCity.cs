@@ -7,6 +7,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.ComponentModel;
 using System;
+namespace Bravavel.GoFr {
 
 /// <summary>
 /// Maps one row of the content table as an agency city, with the same wrappers and defaults as the
@@ -348,3 +349,4 @@ public class AgencyCity : INotifyPropertyChanging, INotifyPropertyChanged
 	}
 }
 #pragma warning restore 1591
+}

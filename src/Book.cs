@@ -7,6 +7,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.ComponentModel;
 using System;
+namespace Bravavel.GoFr {
 
 /// <summary>
 /// Maps one section in a tree of book sections; each row may point to a parent section through
@@ -434,3 +435,4 @@ public class Book : INotifyPropertyChanging, INotifyPropertyChanged
 	}
 }
 #pragma warning restore 1591
+}

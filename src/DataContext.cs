@@ -3,12 +3,10 @@ using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Configuration;
 using System.Web.Security;
-using Bravavel.Commons.Collections;
-using Bravavel.Commons.Serialization;
-using Bravavel.CACIntegration.Commons.QPModels;
 using System.Collections;
 using Quantumart.QPublishing.Database;
 using System;
+namespace Bravavel.GoFr {
 
 [Database(Name = "")]
 public class QPDataContext : DataContext
@@ -1024,4 +1022,5 @@ public class StatusType : System.ComponentModel.INotifyPropertyChanging, System.
             this.PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
         }
     }
+}
 }

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.ComponentModel;
 using System;
+namespace Bravavel.GoFr {
 
 /// <summary>
 /// Maps one row of the content table as an organisation form; the CONTENT_ITEM_ID, MODIFIED,
@@ -349,3 +350,4 @@ public class FormOrganization : INotifyPropertyChanging, INotifyPropertyChanged
     }
 }
 #pragma warning restore 1591
+}

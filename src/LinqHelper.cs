@@ -3,6 +3,7 @@ using System.Linq.Expressions;
 using System.Web;
 using System.Web.Caching;
 using System.Data.Linq;
+namespace Bravavel.GoFr {
 
 public static class LinqHelper
 {
@@ -43,4 +44,5 @@ public static class LinqHelper
     }
 	#endregion
 
+}
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System;
+namespace Bravavel.GoFr {
 /// <summary>
 /// Wraps a list so it can be shown as a selectable view of projected values.
 /// </summary>
@@ -21,4 +22,5 @@ public static class ListSelectorExtensions
     {
         return new BindingListSelector<TSource, T>(source, selector, onAdd, onRemove);
     }
+}
 }

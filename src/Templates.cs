@@ -5,6 +5,7 @@ using System.Data.Linq.Mapping;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System;
+namespace Bravavel.GoFr {
 
 
 
@@ -747,4 +748,5 @@ public class Menu : INotifyPropertyChanging, INotifyPropertyChanged
 			this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 		}
 	}
+}
 }

@@ -1,5 +1,6 @@
 using System.Data.SqlClient;
 using System.Linq;
+namespace Bravavel.GoFr {
 
 /// <summary>
 /// Query filters for content entities. Each method only composes a LINQ expression, so nothing runs
@@ -193,4 +194,5 @@ public static class UserExtensions
         var r = from n in e where n.Visible == true && n.Archive == false select n;
         return r.Published();
     }
+}
 }

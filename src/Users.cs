@@ -7,6 +7,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Linq;
+namespace Bravavel.GoFr {
 
 
 [Table(Name="dbo.CONTENT_435")]
@@ -906,4 +907,5 @@ public class Users : INotifyPropertyChanging, INotifyPropertyChanged {
     }
 
 #endregion
+}
 }

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace DAL
+namespace Bravavel.GoFr
 {
 	using System.Data.Linq;
 	using System.Data.Linq.Mapping;

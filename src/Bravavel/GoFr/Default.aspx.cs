@@ -5,11 +5,9 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Bravavel.CACIntegration.Commons;
-using Bravavel.CACIntegration.Commons.XmlInteroperability;
 using Bravavel.CACIntegration.Commons.MailService;
 using Bravavel.GoFr.Properties;
 using Bravavel.CACIntegration.Commons.Web;
-using CsTo;
 
 namespace Bravavel.GoFr
 {

@@ -6,10 +6,8 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Bravavel.CACIntegration.Commons;
-using Bravavel.CACIntegration.Commons.XmlInteroperability;
 using Bravavel.CACIntegration.Commons.Web;
 using System.Linq.Expressions;
-using CsTo;
 
 namespace Bravavel.GoFr
 {

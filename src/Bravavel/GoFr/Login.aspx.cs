@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Bravavel.CACIntegration.Commons.Web;
-using BravavelRU.QP.GoFr;
 
 namespace Bravavel.GoFr
 {

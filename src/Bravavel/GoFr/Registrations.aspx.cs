@@ -9,17 +9,11 @@ using System.Web.UI.WebControls.WebParts;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq.Expressions;
-using System.Linq.Dynamic;
 using System.Web.UI;
 using Bravavel.CACIntegration.Commons;
 using Bravavel.CACIntegration.Commons.Web;
-using Bravavel.CACIntegration.Commons.Log;
-using Bravavel.GoFr.Facade;
 using Bravavel.GoFr.DataLayer;
-using Bravavel.GoFr.DataLayer.Wrappers;
-using Bravavel.GoFr.CustomControls;
 using Bravavel.Commons.Utils;
-using Bravavel.Commons.Utils.Extensions;
 using Bravavel.GoFr.Controls;
 
 namespace Bravavel.GoFr

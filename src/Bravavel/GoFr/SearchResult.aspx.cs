@@ -2,9 +2,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using Bravavel.CACIntegration.Commons.XmlInteroperability;
 using Bravavel.CACIntegration.Commons;
-using CsTo;
 using Bravavel.GoFr.Controls;
 using Bravavel.CACIntegration.Commons.Web;
 

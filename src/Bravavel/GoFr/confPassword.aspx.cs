@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Quantumart;
 using System.Net.Mail;
-using Bravavel.CACIntegration.Commons.Integration;
 using Bravavel.CACIntegration.Commons.Web;
 using Bravavel.GoFr.Controls;
 namespace Bravavel.GoFr

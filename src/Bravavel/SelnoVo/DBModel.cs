@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace Bravavel.SelnoVo
+namespace Bravavel.GoFr
 {
 	using System.Data.Linq;
 	using System.Data.Linq.Mapping;

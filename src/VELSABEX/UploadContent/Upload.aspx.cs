@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using System.Xml;
 using System.Xml.Linq;
 using log4net;
+using Bravavel.GoFr;
 
 namespace VELSABEX.UploadContent
 {

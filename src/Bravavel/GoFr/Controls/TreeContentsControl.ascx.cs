@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BravavelRU.QP.GoFr;
 
 namespace Bravavel.GoFr.Controls
 {

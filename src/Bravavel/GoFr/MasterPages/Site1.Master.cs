@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Bravavel.CACIntegration.Commons;
 using Bravavel.CACIntegration.Commons.Web;
-using CsTo;
 using Bravavel.CACIntegration.Commons.MailService;
 
 namespace Bravavel.GoFr.MasterPages

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Net.Mail;
 
 using Quantumart;
-using Quantumart.QPublishing.Info;
 using Quantumart.QPublishing.Database;
 using Bravavel.CACIntegration.Commons.Web;
 using Bravavel.GoFr.Controls;

@@ -1,16 +1,12 @@
 using System.Web;
-using CsTo;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Bravavel.CACIntegration.Commons;
-using Bravavel.CACIntegration.Commons.Procedure;
 using Bravavel.CACIntegration.Commons.Web.Controls;
-using Bravavel.CACIntegration.Commons.XmlInteroperability;
 using Bravavel.GoFr.Properties;
 using Bravavel.CACIntegration.Commons.Web;
-using Bravavel.CACIntegration.Commons.Control;
 using System.Linq.Expressions;
 using System.Xml.XPath;
 
