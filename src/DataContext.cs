@@ -410,6 +410,21 @@ public class QPDataContext : DataContext
     }
 
     /// <summary>
+    /// LINQ to SQL calls Insert and Update plus the entity type during SubmitChanges in place of its
+    /// own INSERT and UPDATE, as with Delete. The packed values are saved through the connector into
+    /// the entity's content (CONTENT_431 is content 431); a new item gets its Id from the saved item.
+    /// </summary>
+    private void InsertTemplateParts(TemplateParts instance)
+    {
+        instance.Id = Cnn.SaveContentItem(431, PackTemplateParts(instance), 0);
+    }
+
+    private void UpdateTemplateParts(TemplateParts instance)
+    {
+        Cnn.SaveContentItem(431, PackTemplateParts(instance), instance.Id);
+    }
+
+    /// <summary>
     /// Maps a Page to its content fields: title, master page relation and page name.
     /// </summary>
     private System.Collections.Hashtable PackPage(Page instance)
@@ -434,6 +449,16 @@ public class QPDataContext : DataContext
         Cnn.ProcessData(@"EXEC sp_executesql N'delete from content_item where content_item_id = @itemId', N'@itemId NUMERIC', @itemId = " + instance.Id.ToString());
     }
 
+    private void InsertPage(Page instance)
+    {
+        instance.Id = Cnn.SaveContentItem(432, PackPage(instance), 0);
+    }
+
+    private void UpdatePage(Page instance)
+    {
+        Cnn.SaveContentItem(432, PackPage(instance), instance.Id);
+    }
+
     private System.Collections.Hashtable PackTemplatesPosition(TemplatesPosition instance)
     {
         
@@ -448,6 +473,16 @@ public class QPDataContext : DataContext
     private void DeleteTemplatesPosition(TemplatesPosition instance)
     {
         Cnn.ProcessData(@"EXEC sp_executesql N'delete from content_item where content_item_id = @itemId', N'@itemId NUMERIC', @itemId = " + instance.Id.ToString());
+    }
+
+    private void InsertTemplatesPosition(TemplatesPosition instance)
+    {
+        instance.Id = Cnn.SaveContentItem(433, PackTemplatesPosition(instance), 0);
+    }
+
+    private void UpdateTemplatesPosition(TemplatesPosition instance)
+    {
+        Cnn.SaveContentItem(433, PackTemplatesPosition(instance), instance.Id);
     }
 
     /// <summary>
@@ -473,6 +508,16 @@ public class QPDataContext : DataContext
     private void DeleteMenu(Menu instance)
     {
         Cnn.ProcessData(@"EXEC sp_executesql N'delete from content_item where content_item_id = @itemId', N'@itemId NUMERIC', @itemId = " + instance.Id.ToString());
+    }
+
+    private void InsertMenu(Menu instance)
+    {
+        instance.Id = Cnn.SaveContentItem(434, PackMenu(instance), 0);
+    }
+
+    private void UpdateMenu(Menu instance)
+    {
+        Cnn.SaveContentItem(434, PackMenu(instance), instance.Id);
     }
 
     /// <summary>
@@ -566,6 +611,16 @@ public class QPDataContext : DataContext
         Cnn.ProcessData(@"EXEC sp_executesql N'delete from content_item where content_item_id = @itemId', N'@itemId NUMERIC', @itemId = " + instance.Id.ToString());
     }
 
+    private void InsertUsers(Users instance)
+    {
+        instance.Id = Cnn.SaveContentItem(435, PackUsers(instance), 0);
+    }
+
+    private void UpdateUsers(Users instance)
+    {
+        Cnn.SaveContentItem(435, PackUsers(instance), instance.Id);
+    }
+
     private System.Collections.Hashtable PackTemplates(Templates instance)
     {
         
@@ -582,6 +637,16 @@ public class QPDataContext : DataContext
         Cnn.ProcessData(@"EXEC sp_executesql N'delete from content_item where content_item_id = @itemId', N'@itemId NUMERIC', @itemId = " + instance.Id.ToString());
     }
 
+    private void InsertTemplates(Templates instance)
+    {
+        instance.Id = Cnn.SaveContentItem(436, PackTemplates(instance), 0);
+    }
+
+    private void UpdateTemplates(Templates instance)
+    {
+        Cnn.SaveContentItem(436, PackTemplates(instance), instance.Id);
+    }
+
     private System.Collections.Hashtable PackPagePosition(PagePosition instance)
     {
         
@@ -596,6 +661,16 @@ public class QPDataContext : DataContext
     private void DeletePagePosition(PagePosition instance)
     {
         Cnn.ProcessData(@"EXEC sp_executesql N'delete from content_item where content_item_id = @itemId', N'@itemId NUMERIC', @itemId = " + instance.Id.ToString());
+    }
+
+    private void InsertPagePosition(PagePosition instance)
+    {
+        instance.Id = Cnn.SaveContentItem(439, PackPagePosition(instance), 0);
+    }
+
+    private void UpdatePagePosition(PagePosition instance)
+    {
+        Cnn.SaveContentItem(439, PackPagePosition(instance), instance.Id);
     }
 
     /// <summary>
@@ -638,6 +713,16 @@ public class QPDataContext : DataContext
         Cnn.ProcessData(@"EXEC sp_executesql N'delete from content_item where content_item_id = @itemId', N'@itemId NUMERIC', @itemId = " + instance.Id.ToString());
     }
 
+    private void InsertPageParts(PageParts instance)
+    {
+        instance.Id = Cnn.SaveContentItem(440, PackPageParts(instance), 0);
+    }
+
+    private void UpdatePageParts(PageParts instance)
+    {
+        Cnn.SaveContentItem(440, PackPageParts(instance), instance.Id);
+    }
+
     private System.Collections.Hashtable PackPageControls(PageControls instance)
     {
         
@@ -654,6 +739,16 @@ public class QPDataContext : DataContext
         Cnn.ProcessData(@"EXEC sp_executesql N'delete from content_item where content_item_id = @itemId', N'@itemId NUMERIC', @itemId = " + instance.Id.ToString());
     }
 
+    private void InsertPageControls(PageControls instance)
+    {
+        instance.Id = Cnn.SaveContentItem(441, PackPageControls(instance), 0);
+    }
+
+    private void UpdatePageControls(PageControls instance)
+    {
+        Cnn.SaveContentItem(441, PackPageControls(instance), instance.Id);
+    }
+
     private System.Collections.Hashtable PackTemplateControls(TemplateControls instance)
     {
         
@@ -668,6 +763,16 @@ public class QPDataContext : DataContext
     private void DeleteTemplateControls(TemplateControls instance)
     {
         Cnn.ProcessData(@"EXEC sp_executesql N'delete from content_item where content_item_id = @itemId', N'@itemId NUMERIC', @itemId = " + instance.Id.ToString());
+    }
+
+    private void InsertTemplateControls(TemplateControls instance)
+    {
+        instance.Id = Cnn.SaveContentItem(442, PackTemplateControls(instance), 0);
+    }
+
+    private void UpdateTemplateControls(TemplateControls instance)
+    {
+        Cnn.SaveContentItem(442, PackTemplateControls(instance), instance.Id);
     }
 
     /// <summary>
@@ -701,6 +806,16 @@ public class QPDataContext : DataContext
         Cnn.ProcessData(@"EXEC sp_executesql N'delete from content_item where content_item_id = @itemId', N'@itemId NUMERIC', @itemId = " + instance.Id.ToString());
     }
 
+    private void InsertAgency(Agency instance)
+    {
+        instance.Id = Cnn.SaveContentItem(443, PackAgency(instance), 0);
+    }
+
+    private void UpdateAgency(Agency instance)
+    {
+        Cnn.SaveContentItem(443, PackAgency(instance), instance.Id);
+    }
+
     /// <summary>
     /// Maps a Region to its content fields. The parent region is stored as an id, which builds a
     /// tree of regions.
@@ -724,6 +839,16 @@ public class QPDataContext : DataContext
         Cnn.ProcessData(@"EXEC sp_executesql N'delete from content_item where content_item_id = @itemId', N'@itemId NUMERIC', @itemId = " + instance.Id.ToString());
     }
 
+    private void InsertRegion(Region instance)
+    {
+        instance.Id = Cnn.SaveContentItem(444, PackRegion(instance), 0);
+    }
+
+    private void UpdateRegion(Region instance)
+    {
+        Cnn.SaveContentItem(444, PackRegion(instance), instance.Id);
+    }
+
     private System.Collections.Hashtable PackFormOrganization(FormOrganization instance)
     {
         
@@ -740,6 +865,16 @@ public class QPDataContext : DataContext
         Cnn.ProcessData(@"EXEC sp_executesql N'delete from content_item where content_item_id = @itemId', N'@itemId NUMERIC', @itemId = " + instance.Id.ToString());
     }
 
+    private void InsertFormOrganization(FormOrganization instance)
+    {
+        instance.Id = Cnn.SaveContentItem(445, PackFormOrganization(instance), 0);
+    }
+
+    private void UpdateFormOrganization(FormOrganization instance)
+    {
+        Cnn.SaveContentItem(445, PackFormOrganization(instance), instance.Id);
+    }
+
     private System.Collections.Hashtable PackAgencyCity(AgencyCity instance)
     {
         
@@ -754,6 +889,16 @@ public class QPDataContext : DataContext
     private void DeleteAgencyCity(AgencyCity instance)
     {
         Cnn.ProcessData(@"EXEC sp_executesql N'delete from content_item where content_item_id = @itemId', N'@itemId NUMERIC', @itemId = " + instance.Id.ToString());
+    }
+
+    private void InsertAgencyCity(AgencyCity instance)
+    {
+        instance.Id = Cnn.SaveContentItem(446, PackAgencyCity(instance), 0);
+    }
+
+    private void UpdateAgencyCity(AgencyCity instance)
+    {
+        Cnn.SaveContentItem(446, PackAgencyCity(instance), instance.Id);
     }
 
     /// <summary>
@@ -786,6 +931,16 @@ public class QPDataContext : DataContext
     private void DeleteBook(Book instance)
     {
         Cnn.ProcessData(@"EXEC sp_executesql N'delete from content_item where content_item_id = @itemId', N'@itemId NUMERIC', @itemId = " + instance.Id.ToString());
+    }
+
+    private void InsertBook(Book instance)
+    {
+        instance.Id = Cnn.SaveContentItem(447, PackBook(instance), 0);
+    }
+
+    private void UpdateBook(Book instance)
+    {
+        Cnn.SaveContentItem(447, PackBook(instance), instance.Id);
     }
 
     /// <summary>
