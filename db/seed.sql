@@ -71,12 +71,113 @@ INSERT INTO content_attribute (attribute_id, content_id, site_id, attribute_name
 (1876, 447, 42, 'IsContainer'),
 (1877, 447, 42, 'SortOrder');
 
--- Content items: each row of a CONTENT table has its content_item.
+-- Content items: each row of a CONTENT table has its content_item (ids kept apart by content).
 INSERT INTO content_item (content_item_id, content_id) VALUES
-(1, 436), (2, 436), (3, 436),
-(10, 432);
+(1, 436),
+(2, 436),
+(3, 436),
+(10, 432),
+(11, 432),
+(12, 432),
+(13, 432),
+(14, 432),
+(15, 432),
+(16, 432),
+(17, 432),
+(18, 432),
+(19, 432),
+(20, 432),
+(21, 432),
+(22, 432),
+(23, 432),
+(24, 432),
+(25, 432),
+(26, 432),
+(27, 432),
+(28, 432),
+(29, 432),
+(30, 432),
+(31, 432),
+(50, 441),
+(100, 440),
+(101, 440),
+(102, 440),
+(103, 440),
+(104, 440),
+(105, 440),
+(106, 440),
+(107, 440),
+(108, 440),
+(109, 440),
+(110, 440),
+(111, 440),
+(112, 440),
+(113, 440),
+(114, 440),
+(200, 434),
+(201, 434),
+(202, 434),
+(203, 434),
+(204, 434),
+(205, 434),
+(206, 434);
 
--- Layouts (Templates) and pages
+-- Layouts (Templates)
 INSERT INTO CONTENT_436 (CONTENT_ITEM_ID, [Title]) VALUES (1, 'Site1.Master'), (2, 'Site2.Master'), (3, 'Site3.Master');
+
+-- Pages: the Title is the page's file, RelationMasterPage its layout
 INSERT INTO CONTENT_432 (CONTENT_ITEM_ID, [Title], [RelationMasterPage], [PageName]) VALUES
-(10, 'Default.aspx', 1, 'Главная');
+(10, 'Default.aspx', 1, 'Главная'),
+(11, 'Content.aspx', 1, 'О книге'),
+(12, 'Answers.aspx', 1, 'Вопросы и ответы'),
+(13, 'Authors.aspx', 2, 'Авторы'),
+(14, 'BudgetReportingForm.aspx', 2, 'Бюджетная отчетность'),
+(15, 'BuyBook.aspx', 1, 'Как купить книгу'),
+(16, 'ClosedContent.aspx', 1, 'Закрытый раздел'),
+(17, 'FullRegistration.aspx', 3, 'Регистрация'),
+(18, 'Login.aspx', 1, 'Вход'),
+(19, 'Profile.aspx', 3, 'Профиль'),
+(20, 'QuickFix.aspx', 1, 'Быстрые исправления'),
+(21, 'Registrations.aspx', 3, 'Регистрация'),
+(22, 'ReportingForms.aspx', 2, 'Формы отчетности'),
+(23, 'ReportingExtrabudgetaryFunds.aspx', 2, 'Отчетность по внебюджетным средствам'),
+(24, 'ReportingFormsofChildren.aspx', 2, 'Отчетность подведомственных учреждений'),
+(25, 'StatisticalReportingForms.aspx', 2, 'Статистическая отчетность'),
+(26, 'Subscriber.aspx', 1, 'Подписчикам'),
+(27, 'TaxReportingForms.aspx', 2, 'Налоговая отчетность'),
+(28, 'ConfPassword.aspx', 1, 'Подтверждение e-mail'),
+(29, 'NotFound.aspx', 1, 'Страница не найдена'),
+(30, 'PopUpWindow.aspx', 1, 'Справка'),
+(31, 'Navigation.aspx', 1, 'Содержание книги');
+
+-- Controls that page parts load (path for LoadControl)
+INSERT INTO CONTENT_441 (CONTENT_ITEM_ID, [Title]) VALUES
+(50, '~/Controls/LoginForm.ascx');
+
+-- Center blocks: text for guests, or a control
+INSERT INTO CONTENT_440 (CONTENT_ITEM_ID, [Title], [GuestUser], [OrderBy], [IsActiv], [RelationPage], [RelationControls]) VALUES
+(100, 'Default.aspx', '<h2>Бюджетные учреждения. Годовой отчет</h2><p>Электронная книга о составлении годовой отчетности бюджетных учреждений: формы, порядок заполнения, ответы на вопросы.</p>', 1, 1, 10, NULL),
+(101, 'Content.aspx', '<h2>О книге</h2><p>Книга описывает состав годовой бюджетной отчетности и порядок заполнения каждой формы.</p>', 1, 1, 11, NULL),
+(102, 'Answers.aspx', '<h2>Вопросы и ответы</h2><p>Ответы авторов на вопросы читателей.</p>', 1, 1, 12, NULL),
+(103, 'BudgetReportingForm.aspx', '<h2>Формы бюджетной отчетности</h2><p>Перечень форм годовой бюджетной отчетности.</p>', 1, 1, 14, NULL),
+(104, 'BuyBook.aspx', '<h2>Как купить книгу</h2><p>Доступ к электронной книге дает подписка, которую оформляют сотрудники издательства.</p>', 1, 1, 15, NULL),
+(105, 'ClosedContent.aspx', '<h2>Закрытый раздел</h2><p>Раздел доступен подписчикам.</p>', 1, 1, 16, NULL),
+(106, 'QuickFix.aspx', '<h2>Быстрые исправления</h2><p>Исправления и уточнения к тексту книги.</p>', 1, 1, 20, NULL),
+(107, 'ReportingForms.aspx', '<h2>Формы отчетности</h2><p>Все формы годовой отчетности бюджетного учреждения.</p>', 1, 1, 22, NULL),
+(108, 'ReportingExtrabudgetaryFunds.aspx', '<h2>Отчетность по внебюджетным средствам</h2><p>Формы отчетности о внебюджетных средствах.</p>', 1, 1, 23, NULL),
+(109, 'ReportingFormsofChildren.aspx', '<h2>Отчетность подведомственных учреждений</h2><p>Формы сводной отчетности.</p>', 1, 1, 24, NULL),
+(110, 'StatisticalReportingForms.aspx', '<h2>Статистическая отчетность</h2><p>Формы статистической отчетности.</p>', 1, 1, 25, NULL),
+(111, 'Subscriber.aspx', '<h2>Подписчикам</h2><p>Подписчики читают книгу целиком в разделе «Содержание».</p>', 1, 1, 26, NULL),
+(112, 'TaxReportingForms.aspx', '<h2>Налоговая отчетность</h2><p>Формы налоговой отчетности.</p>', 1, 1, 27, NULL),
+(113, 'PopUpWindow.aspx', '<p>Справка: заполните поля, отмеченные звездочкой.</p>', 1, 1, 30, NULL),
+(114, 'Login.aspx', NULL, 1, 1, 18, 50);
+
+-- Menu
+INSERT INTO CONTENT_434 (CONTENT_ITEM_ID, [Title], [RelationPage], [OrderBy]) VALUES
+(200, 'Главная', 10, 1),
+(201, 'О книге', 11, 2),
+(202, 'Содержание книги', 31, 3),
+(203, 'Формы отчетности', 22, 4),
+(204, 'Вопросы и ответы', 12, 5),
+(205, 'Авторы', 13, 6),
+(206, 'Как купить книгу', 15, 7);

@@ -1,7 +1,10 @@
 // Stand-in for the outside mail sender service: each message's XML body is turned by its XSLT
-// template into HTML and sent through SmtpClient, which Web.config points at a pickup folder.
+// template into HTML and dropped by SmtpClient into the pickup folder that Web.config names
+// (appSettings "MailPickupFolder").
+using System.Configuration;
 using System.IO;
 using System.Net.Mail;
+using System.Web.Hosting;
 using System.Xml;
 using System.Xml.Xsl;
 
@@ -20,7 +23,10 @@ namespace Bravavel.CACIntegration.Commons.MailService
     {
         public void Send(Email[] emails)
         {
-            using (SmtpClient client = new SmtpClient())
+            string folder = ConfigurationManager.AppSettings["MailPickupFolder"] ?? "~/App_Data/mail";
+            folder = folder.StartsWith("~") ? HostingEnvironment.MapPath(folder) : Path.GetFullPath(folder);
+            Directory.CreateDirectory(folder);
+            using (SmtpClient client = new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = folder })
             {
                 foreach (Email email in emails)
                 {

@@ -11,6 +11,25 @@ namespace Bravavel.GoFr.Controls
     {
         protected Repeater RepeaterCenterPanel;
 
+        /// <summary>
+        /// Binds the current page's active parts in their order, before view state loads, so the
+        /// controls they load keep their state across postbacks. The page is found by the last URL
+        /// segment without its query string.
+        /// </summary>
+        protected void Page_Init(object sender, EventArgs e)
+        {
+            using (var context = new QPDataContext())
+            {
+                string pageTitle = Request.Url.ToString().Split('/').Last().Split('?').First();
+                RepeaterCenterPanel.DataSource = (from part in context.PageParts
+                                                  from page in context.Pages
+                                                  where page.Title == pageTitle && part.RelationPage_ID == page.Id && part.IsActiv == true
+                                                  orderby part.OrderBy
+                                                  select new { guest = part.GuestUser, id = part.RelationControls_ID }).ToList();
+                RepeaterCenterPanel.DataBind();
+            }
+        }
+
         protected void RepeaterCenterPanelItemCreated(object sender, RepeaterItemEventArgs e)
         {
             // Only data rows carry a data item; header, footer and separator items are skipped.

@@ -1,4 +1,5 @@
 using System;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 
 namespace Bravavel.CACIntegration.Commons.Web.Controls
@@ -10,6 +11,7 @@ namespace Bravavel.CACIntegration.Commons.Web.Controls
     public class LoginForm : BaseUserControl
     {
         private string layoutPath = "~/Controls/LoginFormForLoginPage.ascx";
+        private Control layout;
 
         public string LayoutPath
         {
@@ -20,8 +22,9 @@ namespace Bravavel.CACIntegration.Commons.Web.Controls
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);
-            Controls.Add(LoadControl(LayoutPath));
-            ((Button)FindControl("btnLogin")).Click += btnLogin_Click;
+            layout = LoadControl(LayoutPath);
+            Controls.Add(layout);
+            ((Button)layout.FindControl("btnLogin")).Click += btnLogin_Click;
         }
 
         protected override void OnPreRender(EventArgs e)
@@ -34,14 +37,14 @@ namespace Bravavel.CACIntegration.Commons.Web.Controls
         {
             string description = "";
             string message = "";
-            Page.Authorize(((TextBox)FindControl("txtLogin")).Text, ((TextBox)FindControl("txtPassword")).Text, "Y", ref description, ref message);
+            Page.Authorize(((TextBox)layout.FindControl("txtLogin")).Text, ((TextBox)layout.FindControl("txtPassword")).Text, "Y", ref description, ref message);
             if (string.Equals(description, "OK", StringComparison.InvariantCultureIgnoreCase))
             {
                 Page.ResetAuthenticateInfo();
                 Page.OnLoginFormAuthorized();
             }
             else
-                ((Label)FindControl("labelMsg")).Text = description;
+                ((Label)layout.FindControl("labelMsg")).Text = description;
         }
     }
 }

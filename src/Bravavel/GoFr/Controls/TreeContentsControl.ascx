@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="Bravavel.GoFr.Controls.TreeContentsControl" %>
+<ul class="tree"><asp:Literal ID="LiteralTree" runat="server" /></ul>

@@ -1,0 +1,1 @@
+<%@ Control Language="C#" Inherits="Bravavel.GoFr.Controls.WebUserControl2" %>

@@ -1,0 +1,5 @@
+<%@ Page Language="C#" Inherits="Bravavel.GoFr.ReportingExtrabudgetaryFunds" %>
+<%@ Register TagPrefix="uc" TagName="CenterBlockControl" Src="~/Controls/CenterBlockControl.ascx" %>
+<asp:Content ContentPlaceHolderID="ContentPlaceHolderCenterPanel" runat="server">
+    <uc:CenterBlockControl ID="CenterBlockControl1" runat="server" />
+</asp:Content>

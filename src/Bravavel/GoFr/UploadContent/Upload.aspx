@@ -1,0 +1,8 @@
+<%@ Page Language="C#" Inherits="VELSABEX.UploadContent.Upload" MasterPageFile="~/UploadContent/Upload.master" %>
+<asp:Content ContentPlaceHolderID="ContentPlaceHolderCenterPanel" runat="server">
+    <h2>Загрузка списка агентств</h2>
+    <p><label>Файл XML <asp:FileUpload ID="FileUploadXML" runat="server" /></label></p>
+    <asp:Button ID="ButtonUploadContent" runat="server" Text="Загрузить" OnClick="ButtonUploadContent_Click" />
+    <asp:Label ID="LabelMsg" runat="server" />
+    <asp:Literal ID="lit" runat="server" />
+</asp:Content>
