@@ -1,6 +1,6 @@
 // Stand-in for the outside users service's storage: the accounts, sessions, captcha words and
 // checkwords that the real service keeps on its own server, kept here in one XML file under the
-// site's App_Data (appSettings "CACUsersStore").
+// site's App_Data (appSettings "CACUsersStore"). A password is kept as its SHA-256, lowercase hex.
 using System;
 using System.Configuration;
 using System.IO;
@@ -49,7 +49,7 @@ namespace Bravavel.CACIntegration.Commons
         public static string Hash(string password)
         {
             using (SHA256 sha = SHA256.Create())
-                return Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(password ?? "")));
+                return BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(password ?? ""))).Replace("-", "").ToLowerInvariant();
         }
 
         public static string NewToken(int length)

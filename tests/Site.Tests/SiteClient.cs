@@ -1,5 +1,7 @@
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
+using System.Xml.Linq;
 using AngleSharp.Dom;
 using AngleSharp.Html.Dom;
 using AngleSharp.Html.Parser;
@@ -40,6 +42,33 @@ public class SiteClient
         return cmd.ExecuteScalar();
     }
 
+    /// <summary>Adds an account to the users service stand-in's store, as test data.</summary>
+    public static string AddAccount(string password, string email = null)
+    {
+        string login = "u" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        string file = Path.Combine(SiteDir, "App_Data", "cac-users.xml");
+        var root = File.Exists(file) ? XElement.Load(file) : new XElement("store");
+        int id = root.Elements("user").Select(u => (int)u.Attribute("id")).DefaultIfEmpty(0).Max() + 1;
+        root.Add(new XElement("user", new XAttribute("id", id), new XAttribute("login", login),
+            new XAttribute("password", Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(password))).ToLowerInvariant()),
+            new XAttribute("name", "Иван"), new XAttribute("secondName", "Иванович"), new XAttribute("lastName", "Петров"),
+            new XAttribute("email", email ?? login + "@example.org")));
+        root.Save(file);
+        return login;
+    }
+
+    /// <summary>The decoded bodies of the mails in the pickup folder that contain the text.</summary>
+    public static string[] MailsWith(string text) => Mails().Select(MailText).Where(m => m.Contains(text)).ToArray();
+
+    private static string MailText(string file)
+    {
+        string raw = File.ReadAllText(file);
+        int split = raw.IndexOf("\r\n\r\n") >= 0 ? raw.IndexOf("\r\n\r\n") : raw.IndexOf("\n\n");
+        string head = raw.Substring(0, split), body = raw.Substring(split).Trim();
+        if (head.Contains("Content-Transfer-Encoding: base64")) body = Encoding.UTF8.GetString(Convert.FromBase64String(body));
+        return head + "\n\n" + body;
+    }
+
     public static string[] Mails() =>
         Directory.Exists(Path.Combine(SiteDir, "App_Data", "mail")) ? Directory.GetFiles(Path.Combine(SiteDir, "App_Data", "mail"), "*.eml") : Array.Empty<string>();
 }
@@ -64,8 +93,18 @@ public class WebPage
     public string Text => Document.Body?.TextContent ?? "";
 
     /// <summary>The element whose server ID is id (its client id or name ends with it).</summary>
-    public IElement Control(string id) =>
-        Document.All.FirstOrDefault(e => e.Id == id || (e.Id ?? "").EndsWith("_" + id) || (e.GetAttribute("name") ?? "").EndsWith("$" + id));
+    /// <summary>A "scope/id" path names the control with that ID inside the control with that scope's ID.</summary>
+    public IElement Control(string id)
+    {
+        string[] path = id.Split('/');
+        string last = path[^1];
+        return Document.All.FirstOrDefault(e =>
+        {
+            string name = e.GetAttribute("name") ?? (e.Id ?? "").Replace('_', '$');
+            if (!(e.Id == last || name.EndsWith("$" + last))) return false;
+            return path.Take(path.Length - 1).All(scope => name.Contains("$" + scope + "$") || name.StartsWith(scope + "$"));
+        });
+    }
 
     /// <summary>Posts the page's form as a click on the button (or image button) with that server ID.</summary>
     public Task<WebPage> Click(string buttonId, params (string Id, string Value)[] fields) => Post(Control(buttonId), null, fields, null);

@@ -1,0 +1,71 @@
+namespace Site.Tests;
+
+/// <summary>Job 2: sign-in and sign-out through the users service, the first visit's record.</summary>
+public class SignInTests
+{
+    public static async Task<WebPage> SignIn(SiteClient client, string login, string password) =>
+        await (await client.Get("Default.aspx")).Click("LoginForm1/btnLogin", ("LoginForm1/txtLogin", login), ("LoginForm1/txtPassword", password));
+
+    [Fact]
+    public async Task SignInShowsTheUserAndSignOutEndsIt()
+    {
+        string login = SiteClient.AddAccount("secret1");
+        var client = new SiteClient();
+        var page = await SignIn(client, login, "secret1");
+        Assert.EndsWith("/Default.aspx", page.Url.AbsolutePath);
+        Assert.NotNull(page.Control("Logout/btnLogout"));
+        Assert.Null(page.Control("LoginForm1/btnLogin"));
+
+        var loginPage = await client.Get("Login.aspx");
+        Assert.Contains("Вы вошли как Петров Иван", loginPage.Text);
+        Assert.Contains("Вы уже авторизованы на сайте.", loginPage.Text);
+
+        page = await loginPage.Click("Logout/btnLogout");
+        Assert.NotNull(page.Control("LoginForm1/btnLogin"));
+        Assert.DoesNotContain("Вы вошли как", (await client.Get("Login.aspx")).Text);
+    }
+
+    [Fact]
+    public async Task WrongPasswordShowsTheServiceMessage()
+    {
+        string login = SiteClient.AddAccount("secret1");
+        var page = await SignIn(new SiteClient(), login, "wrong-one");
+        Assert.Contains("Неверный логин или пароль.", page.Control("LoginForm1/labelMsg").TextContent);
+        Assert.Null(page.Control("Logout/btnLogout"));
+    }
+
+    [Fact]
+    public async Task FirstVisitCreatesTheUserRecordAndMailsTheAdministratorOnce()
+    {
+        string login = SiteClient.AddAccount("secret1");
+        var client = new SiteClient();
+        await SignIn(client, login, "secret1");
+        await client.Get("Default.aspx");
+        Assert.Equal(1L, SiteClient.Sql("SELECT COUNT(*) FROM CONTENT_435 WHERE [Login] = @login", ("@login", login)));
+        Assert.Equal("Петров", SiteClient.Sql("SELECT [LastName] FROM CONTENT_435 WHERE [Login] = @login", ("@login", login)));
+        var mails = SiteClient.MailsWith("<td>" + login + "</td>");
+        Assert.Single(mails);
+        Assert.Contains("To: email@portal.example", mails[0]);
+        Assert.Contains("Петров Иван Иванович", mails[0]);
+    }
+
+    [Fact]
+    public async Task ChangeOfPasswordRefusesAMismatchAndSetsAMatchingOne()
+    {
+        string login = SiteClient.AddAccount("secret1");
+        var client = new SiteClient();
+        var loginPage = await client.Get("Login.aspx");
+        await loginPage.Click("CenterBlockControl1/btnLogin", ("CenterBlockControl1/txtLogin", login), ("CenterBlockControl1/txtPassword", "secret1"));
+
+        var form = await (await client.Get("Login.aspx")).PostBack("btnChangePass");
+        await form.Click("btnChangePassword", ("txtNewPassword", "newpass1"), ("txtNewPasswordConfirm", "other-one"));
+        Assert.Contains("Пароли не совпадают", (await client.Get("Login.aspx")).Text);
+
+        form = await (await client.Get("Login.aspx")).PostBack("btnChangePass");
+        await form.Click("btnChangePassword", ("txtNewPassword", "newpass1"), ("txtNewPasswordConfirm", "newpass1"));
+        await (await client.Get("Login.aspx")).PostBack("btnLogout");
+
+        Assert.Null((await SignIn(new SiteClient(), login, "secret1")).Control("Logout/btnLogout"));
+        Assert.NotNull((await SignIn(new SiteClient(), login, "newpass1")).Control("Logout/btnLogout"));
+    }
+}
