@@ -181,3 +181,24 @@ INSERT INTO CONTENT_434 (CONTENT_ITEM_ID, [Title], [RelationPage], [OrderBy]) VA
 (204, 'Вопросы и ответы', 12, 5),
 (205, 'Авторы', 13, 6),
 (206, 'Как купить книгу', 15, 7);
+
+-- Registration, profile and e-mail confirmation: regions (parents with their children),
+-- organisation forms, and the pages' center blocks
+INSERT INTO content_item (content_item_id, content_id) VALUES
+(300, 444), (301, 444), (310, 444), (311, 444), (312, 444), (313, 444),
+(320, 445), (321, 445), (322, 445),
+(51, 441), (52, 441), (53, 441), (54, 441),
+(120, 440), (121, 440), (122, 440), (123, 440);
+INSERT INTO CONTENT_444 (CONTENT_ITEM_ID, [Title], [Parent]) VALUES
+(300, 'Центральный федеральный округ', NULL), (301, 'Северо-Западный федеральный округ', NULL),
+(310, 'Москва', 300), (311, 'Тверская область', 300), (312, 'Санкт-Петербург', 301), (313, 'Мурманская область', 301);
+INSERT INTO CONTENT_445 (CONTENT_ITEM_ID, [Title]) VALUES
+(320, 'Бюджетное учреждение'), (321, 'Автономное учреждение'), (322, 'Казенное учреждение');
+INSERT INTO CONTENT_441 (CONTENT_ITEM_ID, [Title]) VALUES
+(51, '~/Controls/PreRegistrationControl.ascx'), (52, '~/Controls/FullRegistrationControl.ascx'),
+(53, '~/Controls/ProfileControl.ascx'), (54, '~/Controls/WebUserControl1.ascx');
+INSERT INTO CONTENT_440 (CONTENT_ITEM_ID, [Title], [AuthUser], [GuestUser], [OrderBy], [IsActiv], [RelationPage], [RelationControls]) VALUES
+(120, 'Registrations.aspx', NULL, NULL, 1, 1, 21, 51),
+(121, 'FullRegistration.aspx', NULL, NULL, 1, 1, 17, 52),
+(122, 'Profile.aspx', NULL, NULL, 1, 1, 19, 53),
+(123, 'ConfPassword.aspx', '<p>Спасибо! Ваш e-mail подтвержден.</p>', '<p>Код подтверждения неверен. Проверьте ссылку из письма.</p>', 1, 1, 28, 54);

@@ -38,17 +38,20 @@ namespace SharpPieces.Web.Controls
     /// <summary>Adding an extended item adds its ListItem to the list's Items too, so selection and postback work as usual.</summary>
     public class ExtendedListItemCollection : List<ExtendedListItem>
     {
-        private readonly DropDownList owner;
+        private readonly ExtendedDropDownList owner;
 
-        internal ExtendedListItemCollection(DropDownList owner)
+        internal ExtendedListItemCollection(ExtendedDropDownList owner)
         {
             this.owner = owner;
         }
 
+        /// <summary>Adds the item to the list's Items; an item that opens a group is noted in the list's view state.</summary>
         public new void Add(ExtendedListItem item)
         {
             base.Add(item);
             owner.Items.Add(item.Item);
+            if (item.GroupingType == ListItemGroupingType.GroupName || item.GroupingType == ListItemGroupingType.New)
+                owner.AddGroup(owner.Items.Count - 1, item.GroupName);
         }
     }
 
@@ -61,25 +64,37 @@ namespace SharpPieces.Web.Controls
             get { return extendedItems ?? (extendedItems = new ExtendedListItemCollection(this)); }
         }
 
+        /// <summary>Item index and name of each group, kept in view state so that postbacks render the groups too.</summary>
+        private string[] Groups
+        {
+            get { return (string[])ViewState["Groups"] ?? new string[0]; }
+        }
+
+        internal void AddGroup(int index, string name)
+        {
+            List<string> groups = new List<string>(Groups);
+            groups.Add(index + "|" + name);
+            ViewState["Groups"] = groups.ToArray();
+        }
+
         protected override void RenderContents(HtmlTextWriter writer)
         {
-            Dictionary<ListItem, ExtendedListItem> extended = new Dictionary<ListItem, ExtendedListItem>();
-            foreach (ExtendedListItem item in ExtendedItems)
-                extended[item.Item] = item;
-            bool groupOpen = false;
-            foreach (ListItem item in Items)
+            Dictionary<int, string> starts = new Dictionary<int, string>();
+            foreach (string group in Groups)
             {
-                ExtendedListItem ext;
-                if (extended.TryGetValue(item, out ext) && (ext.GroupingType == ListItemGroupingType.GroupName || ext.GroupingType == ListItemGroupingType.New))
+                int index = int.Parse(group.Substring(0, group.IndexOf('|')));
+                starts[index] = group.Substring(group.IndexOf('|') + 1);
+            }
+            bool groupOpen = false;
+            for (int i = 0; i < Items.Count; i++)
+            {
+                ListItem item = Items[i];
+                string groupName;
+                if (starts.TryGetValue(i, out groupName))
                 {
                     if (groupOpen) writer.Write("</optgroup>");
-                    writer.Write("<optgroup label=\"" + HttpUtility.HtmlAttributeEncode(ext.GroupName) + "\">");
+                    writer.Write("<optgroup label=\"" + HttpUtility.HtmlAttributeEncode(groupName) + "\">");
                     groupOpen = true;
-                }
-                else if (!extended.ContainsKey(item) && groupOpen)
-                {
-                    writer.Write("</optgroup>");
-                    groupOpen = false;
                 }
                 if (Page != null) Page.ClientScript.RegisterForEventValidation(UniqueID, item.Value);
                 writer.Write("<option" + (item.Selected ? " selected=\"selected\"" : "") + (item.Enabled ? "" : " disabled=\"disabled\"")

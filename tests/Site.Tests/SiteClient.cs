@@ -23,6 +23,8 @@ public class SiteClient
 
     public async Task<WebPage> Get(string path) => await Read(await http.GetAsync(path));
 
+    public async Task<string> GetString(string path) => await http.GetStringAsync(path);
+
     internal async Task<WebPage> Send(Uri url, HttpContent content) => await Read(await http.PostAsync(url, content));
 
     private async Task<WebPage> Read(HttpResponseMessage response)

@@ -24,6 +24,9 @@ namespace Bravavel.GoFr.Controls
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            // The form is filled on the first request only; a postback keeps what the visitor
+            // typed, the lists and the captcha code that the typed word answers.
+            if (IsPostBack) return;
             PreRegstrationSessionData preData = Session["PreRegstrationSessionData"] as PreRegstrationSessionData;
 
             using (QPDataContext context = new QPDataContext())

@@ -29,6 +29,9 @@ namespace Bravavel.GoFr.Controls
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            // The form is filled on the first request only, so a postback saves what was typed;
+            // a guest's postback is sent to the login by btnRegister_Click.
+            if (IsPostBack) return;
             if(Page.IsAuthenticated)
             {
                 Session["IsRegistered"] = true;
