@@ -1,6 +1,7 @@
 // Stand-in for the outside users web service (sign-in, registration, captcha, profile update,
 // checkwords and change of password). Accounts live in UsersStore; the signed-in session is a
-// cookie in the caller's CookieContainer, as with the real service's client.
+// cookie in the caller's CookieContainer, as with the real service's client. A method answers "0"
+// when it did its work, else the service's message.
 using System;
 using System.Linq;
 using System.Net;
@@ -97,7 +98,7 @@ namespace Bravavel.CACIntegration.Commons.ru.lorrino.users
             }, true);
             result = ok ? "OK" : "Неверный логин или пароль.";
             errMsgDescription = ok ? "" : result;
-            return ok ? "0" : "1";
+            return ok ? "0" : result;
         }
 
         public void LogOut(string message)
@@ -116,7 +117,7 @@ namespace Bravavel.CACIntegration.Commons.ru.lorrino.users
             return code;
         }
 
-        /// <summary>Registers and signs in the new account; returns "0", else the error's code.</summary>
+        /// <summary>Registers and signs in the new account.</summary>
         public string Register(string login, string name, string secondName, string lastName, string password, string confirmPassword,
             string email, string captchaWord, string captchaSid, string gender, string personalPhone, string personalCity, ref string errorMessage)
         {
@@ -138,7 +139,7 @@ namespace Bravavel.CACIntegration.Commons.ru.lorrino.users
                 return null;
             }, true);
             errorMessage = error;
-            return error == null ? "0" : "1";
+            return error ?? "0";
         }
 
         /// <summary>Updates the signed-in user's names, e-mail and, when given, password.</summary>
@@ -160,7 +161,7 @@ namespace Bravavel.CACIntegration.Commons.ru.lorrino.users
                 return null;
             }, true);
             errorMessage = error;
-            return error == null ? "0" : "1";
+            return error ?? "0";
         }
 
         /// <summary>Makes a checkword for the account with this login and e-mail.</summary>
@@ -176,10 +177,10 @@ namespace Bravavel.CACIntegration.Commons.ru.lorrino.users
             }, true);
             result = word == null ? "Пользователь с таким логином и e-mail не найден." : "OK";
             checkwords = word == null ? null : new[] { new UsersCheckwordsUSER { LOGIN = login, CHECKWORD = word } };
-            return word == null ? "1" : "0";
+            return word == null ? result : "0";
         }
 
-        /// <summary>Sets a new password when the checkword is the account's; returns "0", else the error's code.</summary>
+        /// <summary>Sets a new password when the checkword is the account's.</summary>
         public string ChangePassword(string login, string checkword, string password, string confirmPassword, ref string result)
         {
             string error = UsersStore.Use(root =>
@@ -192,7 +193,7 @@ namespace Bravavel.CACIntegration.Commons.ru.lorrino.users
                 return null;
             }, true);
             result = error ?? "OK";
-            return error == null ? "0" : "1";
+            return error ?? "0";
         }
     }
 }
