@@ -202,3 +202,14 @@ INSERT INTO CONTENT_440 (CONTENT_ITEM_ID, [Title], [AuthUser], [GuestUser], [Ord
 (121, 'FullRegistration.aspx', NULL, NULL, 1, 1, 17, 52),
 (122, 'Profile.aspx', NULL, NULL, 1, 1, 19, 53),
 (123, 'ConfPassword.aspx', '<p>Спасибо! Ваш e-mail подтвержден.</p>', '<p>Код подтверждения неверен. Проверьте ссылку из письма.</p>', 1, 1, 28, 54);
+
+-- CMS user of the upload area: login editor, password upload-2010
+INSERT INTO users (user_id, login, password_hash) VALUES (1, 'editor', 'fcc47381f871cae14c440bc9255f9f8db7e0afc3bce72e935f82fcdde9ecfe3c');
+
+-- A small book: a section, a chapter and its articles
+INSERT INTO content_item (content_item_id, content_id) VALUES (400, 447), (401, 447), (402, 447), (403, 447);
+INSERT INTO CONTENT_447 (CONTENT_ITEM_ID, [Title], [ParentId], [Text], [IsContainer], [SortOrder]) VALUES
+(400, 'Годовой отчет 2010', NULL, '<p>Электронная книга о годовой отчетности бюджетных учреждений.</p>', 1, 10),
+(401, 'Глава 1. Баланс учреждения', 400, '<p>Баланс государственного учреждения составляется на первое января года, следующего за отчетным.</p>', 1, 20),
+(402, 'Статья 1.1. Нефинансовые активы', 401, '<p>Нефинансовые активы отражаются в балансе по балансовой стоимости: основные средства, нематериальные активы и материальные запасы.</p>', 0, 30),
+(403, 'Статья 1.2. Обязательства', 401, '<p>Обязательства учреждения показывают расчеты с поставщиками, подрядчиками и бюджетом.</p>', 0, 40);

@@ -20,7 +20,7 @@ namespace Bravavel.GoFr
                     var uc = context.UsersArticles.Where(u => u.UserId == Convert.ToUInt32(UserInfo.USER_ID)).FirstOrDefault();
                     if (uc != null)
                     {
-                        if (uc.FullProfile == false || uc.IsEmailConfirmed == false || uc.IsSubscriber == false)
+                        if (uc.FullProfile != true || uc.IsEmailConfirmed != true || uc.IsSubscriber != true)
                         {
                             Response.Redirect("Profile.aspx");
                         }
