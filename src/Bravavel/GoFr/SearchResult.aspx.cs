@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -5,6 +7,8 @@ using System.Web.UI.WebControls;
 using Bravavel.CACIntegration.Commons;
 using Bravavel.GoFr.Controls;
 using Bravavel.CACIntegration.Commons.Web;
+using Bravavel.Commons.Utils.Search;
+using Bravavel.GoFr.DataLayer;
 
 namespace Bravavel.GoFr
 {
@@ -36,6 +40,65 @@ namespace Bravavel.GoFr
         /// needs one.
         /// </summary>
         protected string OlStart = string.Empty;
+
+        private const int PageSize = 10;
+
+        /// <summary>
+        /// Searches the book's index for the words of ?search= and shows one page (?page=) of the
+        /// hits; an empty query, no hit and a failed search (no index yet) each show their block.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            string words = (Request.QueryString["search"] ?? string.Empty).Trim();
+            int page;
+            if (!int.TryParse(Request.QueryString["page"], out page) || page < 1) page = 1;
+            LiteralSearchString.Text = Server.HtmlEncode(words);
+            DivBookSearchOk.Visible = DivBookEmty.Visible = DivBookNo.Visible = DivPaginator.Visible = false;
+            if (words.Length == 0)
+            {
+                DivBookEmty.Visible = true;
+                LiteralEr.Text = "Введите слова для поиска.";
+                return;
+            }
+            int total;
+            IList<SearchHit<IndexClass>> hits;
+            try
+            {
+                hits = new IndexSearcher<IndexClass>(Properties.Settings.Default.ResourceIndexFolder).Search(words, (page - 1) * PageSize, PageSize, out total);
+            }
+            catch (Exception)
+            {
+                PlaceHolderErrorBig.Controls.Add(new Literal { Text = "<p class='red'>Поиск сейчас недоступен: книга еще не проиндексирована.</p>" });
+                return;
+            }
+            if (total == 0)
+            {
+                DivBookNo.Visible = true;
+                LiteralNo.Text = "По запросу «" + Server.HtmlEncode(words) + "» ничего не найдено.";
+                return;
+            }
+            DivBookSearchOk.Visible = true;
+            int start = (page - 1) * PageSize + 1;
+            OlStart = start.ToString();
+            LiteralStart.Text = start.ToString();
+            LiteralEnd.Text = (start + hits.Count - 1).ToString();
+            LiteralCount.Text = total.ToString();
+            foreach (SearchHit<IndexClass> hit in hits)
+            {
+                string href = (hit.Item.IsContainer == "folder" ? "Chapter.aspx?id=" : "Article.aspx?id=") + hit.Item.ArticleId;
+                PlaceHolderSearchresult.Controls.Add(new Literal { Text = "<li><a href='" + href + "'>" + hit.Title + "</a><p>" + hit.Snippet + "</p></li>" });
+            }
+            int pages = (total + PageSize - 1) / PageSize;
+            if (pages > 1)
+            {
+                DivPaginator.Visible = true;
+                string url = "SearchResult.aspx?search=" + Server.UrlEncode(words) + "&page=";
+                LiteralLeftControl.Text = page > 1 ? "<a href='" + url + (page - 1) + "'>&larr; Назад</a>" : string.Empty;
+                LiteralRightControl.Text = page < pages ? "<a href='" + url + (page + 1) + "'>Вперед &rarr;</a>" : string.Empty;
+                for (int i = 1; i <= pages; i++)
+                    PlaceHolderListing.Controls.Add(new Literal { Text = i == page ? " <strong>" + i + "</strong> " : " <a href='" + url + i + "'>" + i + "</a> " });
+            }
+        }
 
     }
 }

@@ -52,11 +52,11 @@ namespace Bravavel.GoFr.MasterPages
 
 
 		/// <summary>
-		/// Empty handler, so clicking the search button posts back and does nothing here.
+		/// Shows the results of a search for the words typed into the search box.
 		/// </summary>
 		protected void ButtonSearch_Click(object sender, EventArgs e)
 		{
-
+			Response.Redirect("~/SearchResult.aspx?search=" + HttpUtility.UrlEncode(TextBoxSearch.Text));
 		}
 	}
 }
