@@ -54,28 +54,29 @@ namespace Quantumart.QPublishing.Database
             return SiteValue(siteId, asShortUrl ? "upload_url_rel" : "upload_url");
         }
 
-        // content_attribute: attribute_id, content_id, attribute_name; site: upload_url_rel, upload_dir (of the content's site)
+        // content_attribute: attribute_id, content_id, site_id; site: upload_url_rel, upload_dir (of the content's site)
+        private string FileAttributeFolder(int fieldId, string siteColumn)
+        {
+            object contentId = Scalar("SELECT content_id FROM content_attribute WHERE attribute_id = @fieldId", new SqlParameter("@fieldId", fieldId));
+            string root = (string)Scalar("SELECT s." + siteColumn + " FROM content_attribute a, site s WHERE a.attribute_id = @fieldId AND s.site_id = a.site_id",
+                new SqlParameter("@fieldId", fieldId));
+            return root + "contents/" + Convert.ToInt32(contentId);
+        }
+
         public string GetUrlForFileAttribute(int fieldId)
         {
-            return (string)Scalar("SELECT s.upload_url_rel + 'contents/' + CONVERT(nvarchar(20), a.content_id) FROM content_attribute a, site s WHERE a.attribute_id = @fieldId AND s.site_id = a.site_id",
-                new SqlParameter("@fieldId", fieldId));
+            return FileAttributeFolder(fieldId, "upload_url_rel");
         }
 
         public string GetDirectoryForFileAttribute(int fieldId)
         {
-            return (string)Scalar("SELECT s.upload_dir + 'contents/' + CONVERT(nvarchar(20), a.content_id) FROM content_attribute a, site s WHERE a.attribute_id = @fieldId AND s.site_id = a.site_id",
-                new SqlParameter("@fieldId", fieldId));
+            return FileAttributeFolder(fieldId, "upload_dir");
         }
 
         /// <summary>Runs a statement or batch that returns no rows.</summary>
         public void ProcessData(string sql)
         {
-            using (SqlConnection cn = new SqlConnection(connectionString))
-            using (SqlCommand cmd = new SqlCommand(sql, cn))
-            {
-                cn.Open();
-                cmd.ExecuteNonQuery();
-            }
+            Scalar(sql);
         }
 
         /// <summary>
