@@ -51,6 +51,21 @@ public class BookAndUploadTests
     }
 
     [Fact]
+    public async Task TreeShowsATitleWithAngleBracketsAsText()
+    {
+        SiteClient.Sql("INSERT INTO content_item (content_id) VALUES (447); INSERT INTO CONTENT_447 (CONTENT_ITEM_ID, [Title], [IsContainer], [SortOrder]) VALUES (last_insert_rowid(), 'Приложение <Form 0503121>', 0, 999)");
+        try
+        {
+            var tree = await new SiteClient().Get("Navigation.aspx");
+            Assert.Contains("Приложение <Form 0503121>", tree.Text);
+        }
+        finally
+        {
+            SiteClient.Sql("DELETE FROM content_item WHERE content_item_id IN (SELECT CONTENT_ITEM_ID FROM CONTENT_447 WHERE [SortOrder] = 999)");
+        }
+    }
+
+    [Fact]
     public async Task AgenciesImportReplacesAgenciesAndCitiesAndRefusesANonXmlFile()
     {
         var client = new SiteClient();

@@ -68,4 +68,15 @@ public class SignInTests
         Assert.Null((await SignIn(new SiteClient(), login, "secret1")).Control("Logout/btnLogout"));
         Assert.NotNull((await SignIn(new SiteClient(), login, "newpass1")).Control("Logout/btnLogout"));
     }
+
+    [Fact]
+    public async Task ChangeOfPasswordShowsTheServicesRefusal()
+    {
+        string login = SiteClient.AddAccount("secret1");
+        var client = new SiteClient();
+        await (await client.Get("Login.aspx")).Click("CenterBlockControl1/btnLogin", ("CenterBlockControl1/txtLogin", login), ("CenterBlockControl1/txtPassword", "secret1"));
+        var form = await (await client.Get("Login.aspx")).PostBack("btnChangePass");
+        await form.Click("btnChangePassword", ("txtNewPassword", ""), ("txtNewPasswordConfirm", ""));
+        Assert.Contains("Неверное подтверждение пароля.", (await client.Get("Login.aspx")).Text);
+    }
 }

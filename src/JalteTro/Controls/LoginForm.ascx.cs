@@ -100,16 +100,17 @@ namespace JalteTro.Controls
             {
                 if (code == 0)
                 {
-                    Page.UserService.ChangePassword(Page.UserInfo.LOGIN, checkwords[0].CHECKWORD, txtNewPassword.Text, txtNewPasswordConfirm.Text, ref result);
-                    int.TryParse(sResult, out code);
-                    if (code == 0)
+                    sResult = Page.UserService.ChangePassword(Page.UserInfo.LOGIN, checkwords[0].CHECKWORD, txtNewPassword.Text, txtNewPasswordConfirm.Text, ref result);
+                    if (int.TryParse(sResult, out code) && code == 0)
                     {
                         changePassForm.Visible = false;
                         Session["lastErrMsg"] = "";
                     }
                     else Session["lastErrMsg"] = result;
                 }
+                else Session["lastErrMsg"] = result;
             }
+            else Session["lastErrMsg"] = result;
 
             Response.Redirect("~/Default.aspx");
         }

@@ -7,6 +7,7 @@ using System.Configuration;
 using Bravavel.CACIntegration.Commons.Common;
 using Bravavel.CACIntegration.Commons.Web;
 using Bravavel.CACIntegration.Commons.Web.Controls;
+using System.Security;
 using System.Security.Cryptography;
 using Bravavel.CACIntegration.Commons.MailService;
 using System.Linq;
@@ -137,10 +138,10 @@ namespace Bravavel.GoFr.Controls
 
                     Email confirmMessage = new Email();
                     confirmMessage.Body = string.Format("<data><full-name>{0}</full-name><url>{1}</url><id>{2}</id><login>{3}</login></data>",
-                        Page.UserInfo.LAST_NAME + " " + Page.UserInfo.NAME + " " + Page.UserInfo.SECOND_NAME,
-                        url,
+                        SecurityElement.Escape(Page.UserInfo.LAST_NAME + " " + Page.UserInfo.NAME + " " + Page.UserInfo.SECOND_NAME),
+                        SecurityElement.Escape(url),
                         Page.UserInfo.USER_ID,
-                        Page.UserInfo.LOGIN);
+                        SecurityElement.Escape(Page.UserInfo.LOGIN));
                     confirmMessage.Subject = ConfigurationManager.AppSettings["EmailSubject"].ToString();
                     confirmMessage.From = ConfigurationManager.AppSettings["EmailFrom"].ToString();
                     confirmMessage.Recipients = new string[] { txtEmail.Text };
@@ -223,21 +224,21 @@ namespace Bravavel.GoFr.Controls
                 Email emailMessage = new Email();
 
                 emailMessage.Body = string.Format("<data><login>{0}</login><date>{1}</date><id>{2}</id><bitrixId>{3}</bitrixId><full-name>{4}</full-name><email>{5}</email><phone>{6}</phone><region>{7}</region><index>{8}</index><city>{9}</city><street>{10}</street><home>{11}</home><form>{12}</form><company>{13}</company><inn>{14}</inn></data>", 
-                    Page.UserInfo.LOGIN, 
+                    SecurityElement.Escape(Page.UserInfo.LOGIN), 
                     DateTime.Now.ToShortDateString(), 
                     id.ToString(), 
                     Page.UserInfo.USER_ID, 
-                    Page.UserInfo.LAST_NAME + " " + Page.UserInfo.NAME + " " + Page.UserInfo.SECOND_NAME, 
-                    Page.UserInfo.EMAIL, 
-                    phone, 
-                    RegUser, 
-                    TextBoxIndex.Text,
-                    TextBoxCity.Text, 
-                    TextBoxStree.Text, 
-                    TextBoxHome.Text, 
-                    FormUser, 
-                    TextBoxNameCompany.Text, 
-                    txtINN.Text);
+                    SecurityElement.Escape(Page.UserInfo.LAST_NAME + " " + Page.UserInfo.NAME + " " + Page.UserInfo.SECOND_NAME), 
+                    SecurityElement.Escape(Page.UserInfo.EMAIL), 
+                    SecurityElement.Escape(phone), 
+                    SecurityElement.Escape(RegUser), 
+                    SecurityElement.Escape(TextBoxIndex.Text),
+                    SecurityElement.Escape(TextBoxCity.Text), 
+                    SecurityElement.Escape(TextBoxStree.Text), 
+                    SecurityElement.Escape(TextBoxHome.Text), 
+                    SecurityElement.Escape(FormUser), 
+                    SecurityElement.Escape(TextBoxNameCompany.Text), 
+                    SecurityElement.Escape(txtINN.Text));
 
                 emailMessage.Subject = GoFr.Properties.Settings.Default.EmailAdminSubject;
                 emailMessage.From = GoFr.Properties.Settings.Default.EmailAdmin;
@@ -258,8 +259,9 @@ namespace Bravavel.GoFr.Controls
         protected string GetMD5(string code)
         {
             byte[] tmpSource = System.Text.Encoding.Unicode.GetBytes(code);
-            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            byte[] tmpHash = md5.ComputeHash(tmpSource);
+            byte[] tmpHash;
+            using (HMACMD5 md5 = new HMACMD5(System.Text.Encoding.UTF8.GetBytes(ConfigurationManager.AppSettings["ConfirmationCodeKey"])))
+                tmpHash = md5.ComputeHash(tmpSource);
 
             string md5sum = "";
 

@@ -240,7 +240,7 @@ namespace Bravavel.GoFr.Controls
                     string confUrl = HttpContext.Current.Request.Url.ToString().Replace("Profile.aspx", "ConfPassword.aspx?code=") + confCode;
                     
                     Email emailConf = new Email();
-                    emailConf.Body = String.Format("<data><full-name>{0}</full-name><url>{1}</url><id>{2}</id><login>{3}</login></data>", Page.UserInfo.LAST_NAME + " " + Page.UserInfo.NAME + " " + Page.UserInfo.SECOND_NAME, confUrl, Page.UserInfo.USER_ID, Page.UserInfo.LOGIN);
+                    emailConf.Body = String.Format("<data><full-name>{0}</full-name><url>{1}</url><id>{2}</id><login>{3}</login></data>", System.Security.SecurityElement.Escape(Page.UserInfo.LAST_NAME + " " + Page.UserInfo.NAME + " " + Page.UserInfo.SECOND_NAME), System.Security.SecurityElement.Escape(confUrl), Page.UserInfo.USER_ID, System.Security.SecurityElement.Escape(Page.UserInfo.LOGIN));
                     emailConf.Subject = ConfigurationSettings.AppSettings["EmailSubject"].ToString();
                     emailConf.From = ConfigurationSettings.AppSettings["EmailFrom"].ToString();
                     emailConf.Recipients = new string[] { txtEmail.Text };
@@ -405,16 +405,16 @@ namespace Bravavel.GoFr.Controls
             }
             catch (Exception error)
             {
-                litexcp.Text = error.ToString();
+                labelMsg.Text = "<p style='color:red'>" + HttpUtility.HtmlEncode(error.Message) + "</p>";
             }
         }
 
         protected string GetMD5(string code)
         {
             Byte[] encodedBytes = System.Text.Encoding.Unicode.GetBytes(code);
-            MD5CryptoServiceProvider md5Hasher = new MD5CryptoServiceProvider();
             Byte[] hashedDataBytes;
-            hashedDataBytes = md5Hasher.ComputeHash(encodedBytes);
+            using (HMACMD5 md5Hasher = new HMACMD5(Encoding.UTF8.GetBytes(ConfigurationManager.AppSettings["ConfirmationCodeKey"])))
+                hashedDataBytes = md5Hasher.ComputeHash(encodedBytes);
             string hash = string.Empty;
             foreach (byte b in hashedDataBytes) hash += string.Format("{0:x2}", b);
             return hash;

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
@@ -32,44 +33,42 @@ namespace Bravavel.GoFr.Controls
                     {
                         if (Request.QueryString["id"] != null)
                         {
-                            // Convert.ToInt32 throws on a non-numeric "id" value, so such a
-                            // request fails instead of rendering without highlight.
-                            if (Convert.ToInt32(Request.QueryString["id"]) == item.Id)
+                            if (Request.QueryString["id"] == item.Id.ToString())
                             {
                                 // Chapters link to Chapter.aspx and carry their children's list
                                 // inline; articles link to Article.aspx and never get children.
-                                result = string.Format("{0}<li><span class='folder'></span><a href='Chapter.aspx?id={1}'><strong>{2}</strong></a>{3}</li>", result, item.Id, item.Title, GetChild(item.Id));
+                                result = string.Format("{0}<li><span class='folder'></span><a href='Chapter.aspx?id={1}'><strong>{2}</strong></a>{3}</li>", result, item.Id, HttpUtility.HtmlEncode(item.Title), GetChild(item.Id));
                             }
                             else
                             {
-                                result = string.Format("{0}<li><span class='folder'></span><a href='Chapter.aspx?id={1}'>{2}</a>{3}</li>", result, item.Id, item.Title, GetChild(item.Id));
+                                result = string.Format("{0}<li><span class='folder'></span><a href='Chapter.aspx?id={1}'>{2}</a>{3}</li>", result, item.Id, HttpUtility.HtmlEncode(item.Title), GetChild(item.Id));
                             }
                         }
                         else
                         {
-                            result = string.Format("{0}<li><span class='folder'></span><a href='Chapter.aspx?id={1}'>{2}</a>{3}</li>", result, item.Id, item.Title, GetChild(item.Id));
+                            result = string.Format("{0}<li><span class='folder'></span><a href='Chapter.aspx?id={1}'>{2}</a>{3}</li>", result, item.Id, HttpUtility.HtmlEncode(item.Title), GetChild(item.Id));
                         }
                     }
                     else
                     {
                         if (Request.QueryString["id"] != null)
                         {
-                            if (Convert.ToInt32(Request.QueryString["id"]) == item.Id)
+                            if (Request.QueryString["id"] == item.Id.ToString())
                             {
-                                result = string.Format("{0}<li><span class='file'></span><a href='Article.aspx?id={1}'><strong>{2}</strong></a></li>", result, item.Id, item.Title);
+                                result = string.Format("{0}<li><span class='file'></span><a href='Article.aspx?id={1}'><strong>{2}</strong></a></li>", result, item.Id, HttpUtility.HtmlEncode(item.Title));
                             }
                             else
                             {
-                                result = string.Format("{0}<li><span class='file'></span><a href='Article.aspx?id={1}'>{2}</a></li>", result, item.Id, item.Title);
+                                result = string.Format("{0}<li><span class='file'></span><a href='Article.aspx?id={1}'>{2}</a></li>", result, item.Id, HttpUtility.HtmlEncode(item.Title));
                             }
                         }
                         else
                         {
-                            result = string.Format("{0}<li><span class='file'></span><a href='Article.aspx?id={1}'>{2}</a></li>", result, item.Id, item.Title);
+                            result = string.Format("{0}<li><span class='file'></span><a href='Article.aspx?id={1}'>{2}</a></li>", result, item.Id, HttpUtility.HtmlEncode(item.Title));
                         }
                     }
                 }
-                // Titles are inserted unencoded, so any markup in a title is rendered as HTML.
+                // Titles are HTML-encoded, so markup in a title shows as its text.
                 this.LiteralTree.Text = result;
             }
         }
@@ -95,38 +94,38 @@ namespace Bravavel.GoFr.Controls
                     {
                         if (Request.QueryString["id"] != null)
                         {
-                            if (Convert.ToInt32(Request.QueryString["id"]) == item.Id)
+                            if (Request.QueryString["id"] == item.Id.ToString())
                             {
                                 // Recursion descends one level per chapter; a parent cycle in the
                                 // data would never terminate.
-                                result = string.Format("{0}<li><span class='folder'></span><a href='Chapter.aspx?id={1}'><strong>{2}</strong></a>{3}</li>", result, item.Id, item.Title, GetChild(item.Id));
+                                result = string.Format("{0}<li><span class='folder'></span><a href='Chapter.aspx?id={1}'><strong>{2}</strong></a>{3}</li>", result, item.Id, HttpUtility.HtmlEncode(item.Title), GetChild(item.Id));
                             }
                             else
                             {
-                                result = string.Format("{0}<li><span class='folder'></span><a href='Chapter.aspx?id={1}'>{2}</a>{3}</li>", result, item.Id, item.Title, GetChild(item.Id));
+                                result = string.Format("{0}<li><span class='folder'></span><a href='Chapter.aspx?id={1}'>{2}</a>{3}</li>", result, item.Id, HttpUtility.HtmlEncode(item.Title), GetChild(item.Id));
                             }
                         }
                         else
                         {
-                            result = string.Format("{0}<li><span class='folder'></span><a href='Chapter.aspx?id={1}'>{2}</a>{3}</li>", result, item.Id, item.Title, GetChild(item.Id));
+                            result = string.Format("{0}<li><span class='folder'></span><a href='Chapter.aspx?id={1}'>{2}</a>{3}</li>", result, item.Id, HttpUtility.HtmlEncode(item.Title), GetChild(item.Id));
                         }
                     }
                     else
                     {
                         if (Request.QueryString["id"] != null)
                         {
-                            if (Convert.ToInt32(Request.QueryString["id"]) == item.Id)
+                            if (Request.QueryString["id"] == item.Id.ToString())
                             {
-                                result = string.Format("{0}<li><span class='file'></span><a href='Article.aspx?id={1}'><strong>{2}</strong></a></li>", result, item.Id, item.Title);
+                                result = string.Format("{0}<li><span class='file'></span><a href='Article.aspx?id={1}'><strong>{2}</strong></a></li>", result, item.Id, HttpUtility.HtmlEncode(item.Title));
                             }
                             else
                             {
-                                result = string.Format("{0}<li><span class='file'></span><a href='Article.aspx?id={1}'>{2}</a></li>", result, item.Id, item.Title);
+                                result = string.Format("{0}<li><span class='file'></span><a href='Article.aspx?id={1}'>{2}</a></li>", result, item.Id, HttpUtility.HtmlEncode(item.Title));
                             }
                         }
                         else
                         {
-                            result = string.Format("{0}<li><span class='file'></span><a href='Article.aspx?id={1}'>{2}</a></li>", result, item.Id, item.Title);
+                            result = string.Format("{0}<li><span class='file'></span><a href='Article.aspx?id={1}'>{2}</a></li>", result, item.Id, HttpUtility.HtmlEncode(item.Title));
                         }
                     }
                 }

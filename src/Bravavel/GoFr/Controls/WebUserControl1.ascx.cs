@@ -89,8 +89,8 @@ namespace Bravavel.GoFr.Controls
             byte[] tmpSource;
             byte[] tmpHash;
             tmpSource = ASCIIEncoding.Unicode.GetBytes(code);
-            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            tmpHash = md5.ComputeHash(tmpSource);
+            using (HMACMD5 md5 = new HMACMD5(Encoding.UTF8.GetBytes(System.Configuration.ConfigurationManager.AppSettings["ConfirmationCodeKey"])))
+                tmpHash = md5.ComputeHash(tmpSource);
 
             string temp = string.Empty;
             foreach (byte k in tmpHash)
