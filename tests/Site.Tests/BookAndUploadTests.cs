@@ -32,6 +32,13 @@ public class BookAndUploadTests
         var page = await UploadLogin(client, "upload-2010");
         Assert.EndsWith("/UploadContent/Default.aspx", page.Url.AbsolutePath);
         Assert.Contains("Загрузка содержимого", page.Text);
+
+        // The book form left open after the sign-in's cookie is gone imports nothing.
+        var form = await client.Get("UploadContent/UploadBook.aspx");
+        var lapsed = new WebPage(new SiteClient(), form.Url, form.Status, form.Html);
+        page = await lapsed.Upload("ButtonUploadContent", "FileUploadXML", "book.xml", File.ReadAllBytes(Path.Combine(Examples, "book.xml")), ("DropDownListrazdel", "400"));
+        Assert.EndsWith("/UploadLogin.aspx", page.Url.AbsolutePath);
+        Assert.DoesNotContain("Данные загружены", page.Text);
     }
 
     [Fact]
@@ -48,6 +55,17 @@ public class BookAndUploadTests
         var tree = (await client.Get("Navigation.aspx")).Text;
         Assert.Contains("Глава 2. Отчет о финансовых результатах", tree);
         Assert.Contains("Статья 2.2. Расходы учреждения", tree);
+    }
+
+    [Fact]
+    public async Task BookImportWithoutAChosenSectionIsRefused()
+    {
+        var client = new SiteClient();
+        await UploadLogin(client, "upload-2010");
+        var form = await client.Get("UploadContent/UploadBook.aspx");
+        var page = await form.Upload("ButtonUploadContent", "FileUploadXML", "book.xml", File.ReadAllBytes(Path.Combine(Examples, "book.xml")), ("DropDownListrazdel", "-1"));
+        Assert.Contains("Выберите раздел книги", page.Text);
+        Assert.Equal(0L, SiteClient.Sql("SELECT COUNT(*) FROM CONTENT_447 WHERE [ParentId] = -1"));
     }
 
     [Fact]
@@ -77,6 +95,16 @@ public class BookAndUploadTests
 
         page = await (await client.Get("UploadContent/Upload.aspx")).Upload("ButtonUploadContent", "FileUploadXML", "agencies.txt", Encoding.UTF8.GetBytes("Москва;Агентство"));
         Assert.Contains("Загруженный файл не является файлом", page.Text);
+        Assert.Equal(2L, SiteClient.Sql("SELECT COUNT(*) FROM CONTENT_446"));
+
+        // An agency without a phone: the spreadsheet omits the empty cell and numbers the next one.
+        string sheet = File.ReadAllText(Path.Combine(Examples, "agencies.xml")).Replace(
+            "<Cell><Data ss:Type=\"String\">+7 495 765-43-21</Data></Cell><Cell>", "<Cell ss:Index=\"5\">");
+        page = await (await client.Get("UploadContent/Upload.aspx")).Upload("ButtonUploadContent", "FileUploadXML", "agencies.xml", Encoding.UTF8.GetBytes(sheet));
+        Assert.Contains("Данные загружены", page.Text);
+        Assert.Equal("", SiteClient.Sql("SELECT [Phone] FROM CONTENT_443 WHERE [Title] = 'Агентство «Баланс»'"));
+        Assert.Equal("office@balans.example", SiteClient.Sql("SELECT [Email] FROM CONTENT_443 WHERE [Title] = 'Агентство «Баланс»'"));
+        Assert.Equal("http://balans.example", SiteClient.Sql("SELECT [URL] FROM CONTENT_443 WHERE [Title] = 'Агентство «Баланс»'"));
     }
 
     [Fact]

@@ -22,7 +22,7 @@ namespace VELSABEX.UploadContent
             }
         }
 
-        private static bool IsAuthorized(HttpRequest request)
+        internal static bool IsAuthorized(HttpRequest request)
         {
             HttpCookie cookie = request.Cookies["AuthTime"];
             if (cookie == null || String.IsNullOrEmpty(cookie.Value))
@@ -42,26 +42,12 @@ namespace VELSABEX.UploadContent
 
         protected void ButtonUploadContent_Click(object sender, EventArgs e)
         {
-            //Сначала чистим БД
-            using (QPDataContext context = new QPDataContext())
-            {
-                var c = from a in context.AgencyCitys
-                        select a;
-                context.AgencyCitys.DeleteAllOnSubmit(c);
-                context.SubmitChanges();
-
-                var s = from a in context.AgencyArticles
-                        select a;
-                context.AgencyArticles.DeleteAllOnSubmit(s);
-                context.SubmitChanges();
-            }
-
             bool IsXML = false;
             String SaveLocation = Server.MapPath("../upload/images/");
             if (FileUploadXML.HasFile)
             {
                 String Extension = System.IO.Path.GetExtension(FileUploadXML.FileName).ToString();
-                if (Extension == ".xml")
+                if (String.Equals(Extension, ".xml", StringComparison.OrdinalIgnoreCase))
                 {
                     IsXML = true;
                 }
@@ -80,6 +66,20 @@ namespace VELSABEX.UploadContent
                     using (XmlReader reader = XmlReader.Create(SaveLocation + FileUploadXML.FileName, settings))
                     {
                         xmlFile = XElement.Load(reader);
+                    }
+
+                    //Сначала чистим БД
+                    using (QPDataContext context = new QPDataContext())
+                    {
+                        var c = from a in context.AgencyCitys
+                                select a;
+                        context.AgencyCitys.DeleteAllOnSubmit(c);
+                        context.SubmitChanges();
+
+                        var s = from a in context.AgencyArticles
+                                select a;
+                        context.AgencyArticles.DeleteAllOnSubmit(s);
+                        context.SubmitChanges();
                     }
                     var sheets =
                         from c in xmlFile.Elements()
@@ -129,10 +129,10 @@ namespace VELSABEX.UploadContent
 
                                 agency.RelationAgencyCity_ID = id;
 
-                                agency.Title = row.Take(3).Last().Value;
-                                agency.Phone = row.Take(4).Last().Value;
-                                agency.Email = row.Take(5).Last().Value;
-                                agency.URL = row.Take(7).Last().Value;
+                                agency.Title = Cell(row, 3);
+                                agency.Phone = Cell(row, 4);
+                                agency.Email = Cell(row, 5);
+                                agency.URL = Cell(row, 7);
 
                                 context.AgencyArticles.InsertOnSubmit(agency);
                                 context.SubmitChanges();
@@ -153,6 +153,22 @@ namespace VELSABEX.UploadContent
                 LabelMsg.ForeColor = System.Drawing.Color.Red;
                 LabelMsg.Text = "Загруженный файл не является файлом Microsoft Office Excel 97-2003 (.xls) или файл не загружен";
             }
+        }
+
+        /// <summary>
+        /// The value of the row's cell in the given column (from 1). The spreadsheet omits empty
+        /// cells, and the cell after a gap names its column in ss:Index; an omitted cell is "".
+        /// </summary>
+        private static string Cell(System.Collections.Generic.IEnumerable<XElement> row, int column)
+        {
+            int current = 0;
+            foreach (XElement cell in row)
+            {
+                XAttribute index = cell.Attribute(XName.Get("Index", "urn:schemas-microsoft-com:office:spreadsheet"));
+                current = index != null ? Convert.ToInt32(index.Value) : current + 1;
+                if (current == column) return cell.Value;
+            }
+            return String.Empty;
         }
     }
 }

@@ -9,12 +9,9 @@ namespace Bravavel.GoFr.UploadContent
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            if (!VELSABEX.UploadContent.Upload.IsAuthorized(Request))
             {
-                if (Request.Cookies["AuthTime"] == null)
-                {
-                    Response.Redirect("UploadLogin.aspx");
-                }
+                Response.Redirect("UploadLogin.aspx");
             }
         }
     }

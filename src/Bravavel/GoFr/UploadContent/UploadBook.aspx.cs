@@ -16,13 +16,12 @@ namespace Bravavel.GoFr.UploadContent
     {
         protected void Page_Load(object sender, EventArgs e)
         {            
+            if (!VELSABEX.UploadContent.Upload.IsAuthorized(Request))
+            {
+                Response.Redirect("UploadLogin.aspx");
+            }
             if (!IsPostBack)
             {
-                if(Request.Cookies["AuthTime"] == null)
-                {
-                    Response.Redirect("UploadLogin.aspx");
-                }
-
                 using (QPDataContext qpDataContext = new QPDataContext())
                 {
                     var razd = from r in qpDataContext.Book
@@ -47,13 +46,18 @@ namespace Bravavel.GoFr.UploadContent
                 String Extension = Path.GetExtension(FileUploadXML.FileName).ToString();
                 String NeedExtension = ".xml";
 
-                if (Extension == NeedExtension)
+                if (String.Equals(Extension, NeedExtension, StringComparison.OrdinalIgnoreCase))
                 {
                     IsXls = true;
                 }
             }
 
-            if (IsXls == true)
+            if (IsXls == true && DropDownListrazdel.SelectedValue == "-1")
+            {
+                LabelMsg.ForeColor = Color.Red;
+                LabelMsg.Text = "Выберите раздел книги";
+            }
+            else if (IsXls == true)
             {
                 try
                 {
@@ -114,8 +118,8 @@ namespace Bravavel.GoFr.UploadContent
 
                                         foreach (var ele in element.Elements())
                                         {
-                                            if (ele.Name == "b") ntext = ntext.Replace(ele.Value, "<b>" + ele.Value + "</b>");
-                                            if (ele.Name == "hyperlink") ntext = ntext.Replace(ele.Value, "<h4>" + ele.Value + "</h4>");
+                                            if (ele.Name == "b" && ele.Value != "") ntext = ntext.Replace(ele.Value, "<b>" + ele.Value + "</b>");
+                                            if (ele.Name == "hyperlink" && ele.Value != "") ntext = ntext.Replace(ele.Value, "<h4>" + ele.Value + "</h4>");
                                         }
                                         text = String.Format("{0}<p>{1}</p>", text, ntext);
                                     }
@@ -356,8 +360,8 @@ namespace Bravavel.GoFr.UploadContent
 
                                         foreach(var ele in element.Elements())
                                         {
-                                            if (ele.Name == "b") ntext = ntext.Replace(ele.Value, "<h5>" + ele.Value + "</h5>");
-                                            if (ele.Name == "hyperlink") ntext = ntext.Replace(ele.Value, "<h4>" + ele.Value + "</h4>");
+                                            if (ele.Name == "b" && ele.Value != "") ntext = ntext.Replace(ele.Value, "<h5>" + ele.Value + "</h5>");
+                                            if (ele.Name == "hyperlink" && ele.Value != "") ntext = ntext.Replace(ele.Value, "<h4>" + ele.Value + "</h4>");
                                         }
 
                                         if(IsFirstHeader2)
@@ -744,10 +748,13 @@ namespace Bravavel.GoFr.UploadContent
                     using (QPDataContext qpDataContext = new QPDataContext())
                     {
                         Book thisbook = qpDataContext.Book.Where(r => r.Id == id).FirstOrDefault();
-                        thisbook.Text = text;
-                        thisbook.SortOrder = j * 1000 + 7;
-                        thisbook.IsContainer = true;
-                        qpDataContext.SubmitChanges();
+                        if (thisbook != null)
+                        {
+                            thisbook.Text = text;
+                            thisbook.SortOrder = j * 1000 + 7;
+                            thisbook.IsContainer = true;
+                            qpDataContext.SubmitChanges();
+                        }
 
                         Book thisbookheader2 = qpDataContext.Book.Where(h => h.Id == header2Id).FirstOrDefault();
                         if (thisbookheader2 != null)
