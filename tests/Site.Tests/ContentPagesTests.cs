@@ -33,6 +33,19 @@ public class ContentPagesTests
     }
 
     [Fact]
+    public async Task PageWithAQueryStringKeepsItsLayout()
+    {
+        var client = new SiteClient();
+        foreach (string path in new[] { "Default.aspx", "Content.aspx", "Answers.aspx", "ClosedContent.aspx", "QuickFix.aspx", "ReportingForms.aspx",
+            "ReportingExtrabudgetaryFunds.aspx", "TaxReportingForms.aspx", "Registrations.aspx", "Profile.aspx" })
+        {
+            var page = await client.Get(path + "?from=menu");
+            Assert.True(page.Status == 200, path);
+            Assert.NotNull(page.Document.QuerySelector("#menu"));
+        }
+    }
+
+    [Fact]
     public async Task CenterBlockLoadsTheControlItNames()
     {
         var page = await new SiteClient().Get("Login.aspx");

@@ -18,7 +18,7 @@ public class RegistrationTests
             string svg = await client.GetString(form.Control("imgCaptcha").GetAttribute("src"));
             captchaWord = Regex.Match(svg, "<text[^>]*>([^<]*)</text>").Groups[1].Value;
         }
-        return await form.Click("btnRegister2", ("Phone1", "495"), ("Phone2", "1234567"), ("TextBoxNameCompany", "Школа № 1"),
+        return await form.Click("btnRegister2", ("Phone1", "495"), ("Phone2", "1234567"), ("TextBoxNameCompany", "Школа & сад № 1"),
             ("DropDownListForm", "320"), ("txtINN", "7701234567"), ("TextBoxIndex", "101000"), ("DropDownListRegion", "310"),
             ("TextBoxCity", "Москва"), ("TextBoxStree", "Тверская"), ("TextBoxHome", "1"), ("txtLogin", login),
             ("txtPassword", "secret1"), ("txtPasswordConfirm", "secret1"), ("txtCaptchaCode", captchaWord));
@@ -39,7 +39,7 @@ public class RegistrationTests
         Assert.Contains("Вы успешно прошли регистрацию на сайте", done.Text);
         Assert.Equal(310L, SiteClient.Sql("SELECT [Region] FROM CONTENT_435 WHERE [Login] = @login", ("@login", login)));
         Assert.Equal(0L, SiteClient.Sql("SELECT [IsEmailConfirmed] FROM CONTENT_435 WHERE [Login] = @login", ("@login", login)));
-        Assert.Single(SiteClient.MailsWith("<td>" + login + "</td>"));
+        Assert.Contains("Школа &amp; сад № 1", Assert.Single(SiteClient.MailsWith("<td>" + login + "</td>")));
         string confirmation = Assert.Single(SiteClient.MailsWith("To: " + email));
         string link = Regex.Match(confirmation, "href=\"([^\"]*ConfPassword.aspx\\?code=[0-9a-f]+)\"").Groups[1].Value;
 
@@ -70,11 +70,16 @@ public class RegistrationTests
     }
 
     [Fact]
-    public async Task GuestAtConfirmationSeesTheLoginForm()
+    public async Task GuestAtConfirmationSeesTheLoginFormAndComesBackToTheSameAddress()
     {
-        var page = await new SiteClient().Get("ConfPassword.aspx?code=0123");
+        var client = new SiteClient();
+        var page = await client.Get("ConfPassword.aspx?code=0123&from=/Profile.aspx");
         Assert.Contains("Войдите на сайт, чтобы подтвердить e-mail.", page.Text);
         Assert.NotNull(page.Control("LoginFormForLoginPage1/txtLogin"));
+
+        string login = SiteClient.AddAccount("secret1");
+        page = await page.Click("LoginFormForLoginPage1/btnLogin", ("LoginFormForLoginPage1/txtLogin", login), ("LoginFormForLoginPage1/txtPassword", "secret1"));
+        Assert.Equal("/ConfPassword.aspx?code=0123&from=/Profile.aspx", page.Url.PathAndQuery);
     }
 
     [Fact]

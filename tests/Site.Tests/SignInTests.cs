@@ -47,6 +47,11 @@ public class SignInTests
         Assert.Single(mails);
         Assert.Contains("To: email@portal.example", mails[0]);
         Assert.Contains("Петров Иван Иванович", mails[0]);
+
+        // A name with an ampersand goes into the mail's XML as text.
+        login = SiteClient.AddAccount("secret1", lastName: "Петров & Сын");
+        await SignIn(new SiteClient(), login, "secret1");
+        Assert.Contains("Петров &amp; Сын Иван Иванович", Assert.Single(SiteClient.MailsWith("<td>" + login + "</td>")));
     }
 
     [Fact]

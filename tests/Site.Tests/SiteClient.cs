@@ -45,7 +45,7 @@ public class SiteClient
     }
 
     /// <summary>Adds an account to the users service stand-in's store, as test data.</summary>
-    public static string AddAccount(string password, string email = null)
+    public static string AddAccount(string password, string email = null, string lastName = "Петров")
     {
         string login = "u" + Guid.NewGuid().ToString("N").Substring(0, 10);
         string file = Path.Combine(SiteDir, "App_Data", "cac-users.xml");
@@ -53,7 +53,7 @@ public class SiteClient
         int id = root.Elements("user").Select(u => (int)u.Attribute("id")).DefaultIfEmpty(0).Max() + 1;
         root.Add(new XElement("user", new XAttribute("id", id), new XAttribute("login", login),
             new XAttribute("password", Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(password))).ToLowerInvariant()),
-            new XAttribute("name", "Иван"), new XAttribute("secondName", "Иванович"), new XAttribute("lastName", "Петров"),
+            new XAttribute("name", "Иван"), new XAttribute("secondName", "Иванович"), new XAttribute("lastName", lastName),
             new XAttribute("email", email ?? login + "@example.org")));
         root.Save(file);
         return login;

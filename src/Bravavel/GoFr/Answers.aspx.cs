@@ -15,7 +15,7 @@ namespace Bravavel.GoFr
 	        {
                 var result = context.Pages
                     .SelectMany(p => context.TemplatesArticles, (p, mp) => new { p, mp })
-                    .Where(h => (h.p.Title == HttpContext.Current.Request.Url.ToString().Split('/').Last()) && (h.p.RelationMasterPage_ID == h.mp.Id))
+                    .Where(h => (h.p.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split('/').Last()) && (h.p.RelationMasterPage_ID == h.mp.Id))
                     .Select(h => h.mp.Title);
 
 
@@ -28,7 +28,7 @@ namespace Bravavel.GoFr
         }
         public override void OnLoginFormAuthorized()
         {
-            Response.Redirect(HttpContext.Current.Request.Url.ToString().Split('/').Last());
+            Response.Redirect(HttpContext.Current.Request.Url.PathAndQuery);
         }
     }
 }

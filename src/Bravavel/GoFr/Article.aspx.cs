@@ -21,14 +21,13 @@ namespace Bravavel.GoFr
                         // Profile.aspx.
                         if (user.FullProfile == true && user.IsEmailConfirmed == true && user.IsSubscriber == true)
                         {
-                            if (Request.QueryString["id"] != null)
+                            if (UInt32.TryParse(Request.QueryString["id"], out uint articleId))
                             {
-                                // An id that is not a valid unsigned number makes Convert.ToUInt32
-                                // throw instead of redirecting.
-                                Book article = context.Book.Where(b => b.Id == Convert.ToUInt32(Request.QueryString["id"])).FirstOrDefault();
+                                // An id that is not a valid unsigned number goes to NotFound.aspx.
+                                Book article = context.Book.Where(b => b.Id == articleId).FirstOrDefault();
                                 if (article != null)
                                 {
-                                    LiteralTitle.Text = String.Format("<h1>{0}</h1>", article.Title);
+                                    LiteralTitle.Text = String.Format("<h1>{0}</h1>", HttpUtility.HtmlEncode(article.Title));
                                     LiteralBody.Text = article.Text;
 
                                     if (article.ParentId_ID != null)
@@ -58,6 +57,10 @@ namespace Bravavel.GoFr
                             Response.Redirect("Profile.aspx");
                         }
                     }
+                    else
+                    {
+                        Response.Redirect("Profile.aspx");
+                    }
                 }
             }
             else
@@ -85,16 +88,16 @@ namespace Bravavel.GoFr
                         // The separator is added only when a crumb already exists, so the first
                         // crumb has no leading space. Example: parent P, then grandparent G, gives
                         // "G&nbsp;P".
-                        LiteralTop.Text = "<a href='Chapter.aspx?id=" + b.Id + "'><strong>" + b.Title
+                        LiteralTop.Text = "<a href='Chapter.aspx?id=" + b.Id + "'><strong>" + HttpUtility.HtmlEncode(b.Title)
                             + "</strong></a>" + (LiteralTop.Text == "" ? "" : "<span>&nbsp;</span>") + LiteralTop.Text;
-                        LiteralBottom.Text = "<a href='Chapter.aspx?id=" + b.Id + "'><strong>" + b.Title
+                        LiteralBottom.Text = "<a href='Chapter.aspx?id=" + b.Id + "'><strong>" + HttpUtility.HtmlEncode(b.Title)
                             + "</strong></a>" + (LiteralBottom.Text == "" ? "" : "<span>&nbsp;</span>") + LiteralBottom.Text;
                     }
                     else
                     {
-                        LiteralTop.Text = "<a href='Article.aspx?id=" + b.Id + "'><strong>" + b.Title
+                        LiteralTop.Text = "<a href='Article.aspx?id=" + b.Id + "'><strong>" + HttpUtility.HtmlEncode(b.Title)
                             + "</strong></a>" + (LiteralTop.Text == "" ? "" : "<span>&nbsp;</span>") + LiteralTop.Text;
-                        LiteralBottom.Text = "<a href='Article.aspx?id=" + b.Id + "'><strong>" + b.Title
+                        LiteralBottom.Text = "<a href='Article.aspx?id=" + b.Id + "'><strong>" + HttpUtility.HtmlEncode(b.Title)
                             + "</strong></a>" + (LiteralBottom.Text == "" ? "" : "<span>&nbsp;</span>") + LiteralBottom.Text;
                     }
 
@@ -107,9 +110,9 @@ namespace Bravavel.GoFr
 
         public override void OnLoginFormAuthorized()
         {
-            // Redirects to the last path segment with its query string, so ".../Article.aspx?id=5"
-            // becomes "Article.aspx?id=5".
-            Response.Redirect(HttpContext.Current.Request.Url.ToString().Split('/').Last());
+            // Redirects to the page's path with its query string, so ".../Article.aspx?id=5"
+            // becomes "/Article.aspx?id=5".
+            Response.Redirect(HttpContext.Current.Request.Url.PathAndQuery);
         }
     }
 }

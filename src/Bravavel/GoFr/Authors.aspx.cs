@@ -27,11 +27,11 @@ namespace Bravavel.GoFr
             using (QPDataContext context = new QPDataContext())
             {
                 // Matches the stored page Title against the last URL segment, query string
-                // included. Takes the first matching master layout title; when nothing matches,
+                // dropped. Takes the first matching master layout title; when nothing matches,
                 // the null title yields just "~/MasterPages/".
                 string masterPageName = (from p in context.Pages
                                          from mp in context.TemplatesArticles
-                                         where p.Title == HttpContext.Current.Request.Url.ToString().Split(new char[] { '/' }).Last() && (int?)(p.RelationMasterPage_ID) == mp.Id
+                                         where p.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split(new char[] { '/' }).Last() && (int?)(p.RelationMasterPage_ID) == mp.Id
                                          select mp.Title).FirstOrDefault();
                 this.Page.MasterPageFile = "~/MasterPages/" + masterPageName;
             }

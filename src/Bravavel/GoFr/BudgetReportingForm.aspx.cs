@@ -29,11 +29,11 @@ namespace Bravavel.GoFr
             using (QPDataContext context = new QPDataContext())
             {
                 // The page name is the text after the last '/' of the full request URL, query
-                // string included, so "x.aspx?a=1" does not equal a stored title "x.aspx". When no
+                // string dropped, so "x.aspx?a=1" finds the stored title "x.aspx". When no
                 // page matches, the result is null and the path becomes "~/MasterPages/".
                 string masterPageName = (from p in context.Pages
                                          from mp in context.TemplatesArticles
-                                         where p.Title == HttpContext.Current.Request.Url.ToString().Split(new char[] { '/' }).Last() && (int?)(p.RelationMasterPage_ID) == mp.Id
+                                         where p.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split(new char[] { '/' }).Last() && (int?)(p.RelationMasterPage_ID) == mp.Id
                                          select mp.Title).FirstOrDefault();
                 this.Page.MasterPageFile = "~/MasterPages/" + masterPageName;
             }
@@ -46,9 +46,9 @@ namespace Bravavel.GoFr
 
         public override void OnLoginFormAuthorized()
         {
-            // Redirects to the last URL segment, a relative path, so the reader comes back to this
+            // Redirects to the page's path and query string, so the reader comes back to this
             // same page.
-            Response.Redirect(HttpContext.Current.Request.Url.ToString().Split(new char[] { '/' }).Last());
+            Response.Redirect(HttpContext.Current.Request.Url.PathAndQuery);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Bravavel.GoFr
             {
                 string MasterPageName = (from p in context.Pages
                                          from mp in context.TemplatesArticles
-                                         where p.Title == Request.Url.ToString().Split('/').Last()
+                                         where p.Title == Request.Url.ToString().Split('?').First().Split('/').Last()
                                             && p.RelationMasterPage_ID == mp.Id
                                          select mp.Title).FirstOrDefault();
                 this.Page.MasterPageFile = "~/MasterPages/" + MasterPageName;
@@ -38,7 +38,7 @@ namespace Bravavel.GoFr
 
         public override void OnLoginFormAuthorized()
         {
-            Response.Redirect(HttpContext.Current.Request.Url.ToString().Split('/').Last());
+            Response.Redirect(HttpContext.Current.Request.Url.PathAndQuery);
         }
 
         #endregion

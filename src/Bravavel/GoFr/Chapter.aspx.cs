@@ -27,21 +27,21 @@ namespace Bravavel.GoFr
                         else
                         {
 
-                            if (Request.QueryString["id"] != null)
+                            if (UInt32.TryParse(Request.QueryString["id"], out uint chapterId))
                             {
 
-                                var book = context.Book.Where(b => b.Id == Convert.ToUInt32(Request.QueryString["id"])).FirstOrDefault();
-                                var list = context.Book.Where(l => l.ParentId_ID == Convert.ToUInt32(Request.QueryString["id"]));
+                                var book = context.Book.Where(b => b.Id == chapterId).FirstOrDefault();
+                                var list = context.Book.Where(l => l.ParentId_ID == chapterId);
                                 string sList = string.Empty;
                                 foreach (var item in list)
                                 {
                                     if (item.IsContainer == true)
                                     {
-                                        sList = String.Format("{0}<li class='folder'><a href='Chapter.aspx?id={1}'>{2}</a></li>", sList, item.Id, item.Title);
+                                        sList = String.Format("{0}<li class='folder'><a href='Chapter.aspx?id={1}'>{2}</a></li>", sList, item.Id, HttpUtility.HtmlEncode(item.Title));
                                     }
                                     else
                                     {
-                                        sList = String.Format("{0}<li class='file'><a href='Article.aspx?id={1}'>{2}</a></li>", sList, item.Id, item.Title);
+                                        sList = String.Format("{0}<li class='file'><a href='Article.aspx?id={1}'>{2}</a></li>", sList, item.Id, HttpUtility.HtmlEncode(item.Title));
                                     }
                                 }
                                 this.LiteralRef.Text = sList;
@@ -49,7 +49,7 @@ namespace Bravavel.GoFr
 
                                 if (book != null)
                                 {
-                                    this.LiteralTitle.Text = String.Format("<h1>{0}</h1>", book.Title);
+                                    this.LiteralTitle.Text = String.Format("<h1>{0}</h1>", HttpUtility.HtmlEncode(book.Title));
                                     this.LiteralBody.Text = book.Text;
 
                                     if (book.ParentId_ID != null)
@@ -77,6 +77,10 @@ namespace Bravavel.GoFr
                             }
                         }
                     }
+                    else
+                    {
+                        Response.Redirect("Profile.aspx");
+                    }
                 }
             }
             else
@@ -95,13 +99,13 @@ namespace Bravavel.GoFr
                 {
                     if (book.IsContainer == true)
                     {
-                        this.LiteralTop.Text = String.Format("<a href='Chapter.aspx?id={0}'><strong>{1}</strong></a>{3}{2}", book.Id.ToString(), book.Title, LiteralTop.Text, LiteralTop.Text == "" ? "" : "<span>&nbsp;</span>");
-                        this.LiteralBottom.Text = String.Format("<a href='Chapter.aspx?id={0}'><strong>{1}</strong></a>{3}{2}", book.Id.ToString(), book.Title, LiteralBottom.Text, LiteralBottom.Text == "" ? "" : "<span>&nbsp;</span>");
+                        this.LiteralTop.Text = String.Format("<a href='Chapter.aspx?id={0}'><strong>{1}</strong></a>{3}{2}", book.Id.ToString(), HttpUtility.HtmlEncode(book.Title), LiteralTop.Text, LiteralTop.Text == "" ? "" : "<span>&nbsp;</span>");
+                        this.LiteralBottom.Text = String.Format("<a href='Chapter.aspx?id={0}'><strong>{1}</strong></a>{3}{2}", book.Id.ToString(), HttpUtility.HtmlEncode(book.Title), LiteralBottom.Text, LiteralBottom.Text == "" ? "" : "<span>&nbsp;</span>");
                     }
                     else
                     {
-                        this.LiteralTop.Text = String.Format("<a href='Article.aspx?id={0}'><strong>{1}</strong></a>{3}{2}", book.Id.ToString(), book.Title, LiteralTop.Text, LiteralTop.Text == "" ? "" : "<span>&nbsp;</span>");
-                        this.LiteralBottom.Text = String.Format("<a href='Article.aspx?id={0}'><strong>{1}</strong></a>{3}{2}", book.Id.ToString(), book.Title, LiteralBottom.Text, LiteralBottom.Text == "" ? "" : "<span>&nbsp;</span>");
+                        this.LiteralTop.Text = String.Format("<a href='Article.aspx?id={0}'><strong>{1}</strong></a>{3}{2}", book.Id.ToString(), HttpUtility.HtmlEncode(book.Title), LiteralTop.Text, LiteralTop.Text == "" ? "" : "<span>&nbsp;</span>");
+                        this.LiteralBottom.Text = String.Format("<a href='Article.aspx?id={0}'><strong>{1}</strong></a>{3}{2}", book.Id.ToString(), HttpUtility.HtmlEncode(book.Title), LiteralBottom.Text, LiteralBottom.Text == "" ? "" : "<span>&nbsp;</span>");
                     }
                     if (book.ParentId_ID != null)
                         InsertHyperLink(Convert.ToInt32(book.ParentId_ID));
@@ -112,7 +116,7 @@ namespace Bravavel.GoFr
 
         public override void OnLoginFormAuthorized()
         {
-            Response.Redirect(HttpContext.Current.Request.Url.ToString().Split('/').Last());
+            Response.Redirect(HttpContext.Current.Request.Url.PathAndQuery);
         }
     }
 }

@@ -16,8 +16,8 @@ namespace Bravavel.GoFr
         protected CenterBlockControl CenterBlockControl1;
 
         /// <summary>
-        /// Same per-page layout lookup as the other pages; the last URL segment keeps any query
-        /// string, so "a.aspx?x=1" matches no title.
+        /// Same per-page layout lookup as the other pages; the last URL segment drops any query
+        /// string, so "a.aspx?x=1" matches the title "a.aspx".
         /// </summary>
         protected void Page_PreInit(object sender, EventArgs e)
         {
@@ -25,7 +25,7 @@ namespace Bravavel.GoFr
             {
                 string masterPage = (from p in context.Pages
                                      from mp in context.TemplatesArticles
-                                     where p.Title == Request.Url.ToString().Split('/').Last() &&
+                                     where p.Title == Request.Url.ToString().Split('?').First().Split('/').Last() &&
                                           p.RelationMasterPage_ID == mp.Id
                                      select mp.Title).FirstOrDefault();
                 this.Page.MasterPageFile = "~/MasterPages/" + masterPage;
@@ -37,12 +37,12 @@ namespace Bravavel.GoFr
        }
 
         /// <summary>
-        /// Redirect ends the response, so nothing after it runs; the target is the last URL
-        /// segment, resolved against the current folder.
+        /// Redirect ends the response, so nothing after it runs; the target is the page's path
+        /// and query string.
         /// </summary>
         public override void OnLoginFormAuthorized()
         {
-            Response.Redirect(HttpContext.Current.Request.Url.ToString().Split('/').Last());
+            Response.Redirect(HttpContext.Current.Request.Url.PathAndQuery);
         }
     }
 }

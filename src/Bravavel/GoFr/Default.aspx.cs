@@ -22,12 +22,12 @@ namespace Bravavel.GoFr
         {
             using (QPDataContext context = new QPDataContext())
             {
-                // The page key is the last URL segment, so a query string stays attached and a
-                // trailing slash gives an empty key; with no match the result is null and the path
+                // The page key is the last URL segment without its query string; a trailing
+                // slash gives an empty key; with no match the result is null and the path
                 // becomes "~/MasterPages/", which fails to load.
                 string masterPage = (from p in context.Pages
                                      from mp in context.TemplatesArticles
-                                     where p.Title == Request.Url.ToString().Split('/').Last() &&
+                                     where p.Title == Request.Url.ToString().Split('?').First().Split('/').Last() &&
                                           p.RelationMasterPage_ID == mp.Id
                                      select mp.Title).FirstOrDefault();
                 this.Page.MasterPageFile = "~/MasterPages/" + masterPage;
@@ -79,11 +79,11 @@ namespace Bravavel.GoFr
                                                {
                                                    Body = string.Format(
                                 "<data><login>{0}</login><date>{1}</date><id>{2}</id><bitrixId>{3}</bitrixId><full-name>{4}</full-name><email>{5}</email><phone>{6}</phone><region>{7}</region><index>{8}</index><city>{9}</city><street>{10}</street><home>{11}</home><form>{12}</form><company>{13}</company><inn>{14}</inn></data>",
-                                 UserInfo.LOGIN,
+                                 System.Security.SecurityElement.Escape(UserInfo.LOGIN),
                                                        DateTime.Now.ToShortDateString(),
                                                        id.ToString(),
                                  UserInfo.USER_ID,
-                                 UserInfo.LAST_NAME + " " + UserInfo.NAME + " " + UserInfo.SECOND_NAME, UserInfo.EMAIL,
+                                 System.Security.SecurityElement.Escape(UserInfo.LAST_NAME + " " + UserInfo.NAME + " " + UserInfo.SECOND_NAME), System.Security.SecurityElement.Escape(UserInfo.EMAIL),
                                  string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
                                  string.Empty, string.Empty, string.Empty),
                                                    Subject = Settings.Default.EmailAdminSubject,
@@ -104,12 +104,12 @@ namespace Bravavel.GoFr
         }
 
         /// <summary>
-        /// After login, redirects to the same last URL segment as a relative path, so a fresh GET
-        /// runs Page_Load with the user signed in.
+        /// After login, redirects to the same path and query string, so a fresh GET runs
+        /// Page_Load with the user signed in.
         /// </summary>
         public override void OnLoginFormAuthorized()
         {
-            Response.Redirect(HttpContext.Current.Request.Url.ToString().Split('/').Last());
+            Response.Redirect(HttpContext.Current.Request.Url.PathAndQuery);
         }
     }
 }

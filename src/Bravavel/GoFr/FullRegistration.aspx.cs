@@ -26,7 +26,7 @@ namespace Bravavel.GoFr
             {
                 string masterPage = (from p in context.Pages
                                      from mp in context.TemplatesArticles
-                                     where p.Title == Request.Url.ToString().Split('/').Last() &&
+                                     where p.Title == Request.Url.ToString().Split('?').First().Split('/').Last() &&
                                           p.RelationMasterPage_ID == mp.Id
                                      select mp.Title).FirstOrDefault();
                 this.Page.MasterPageFile = "~/MasterPages/" + masterPage;

@@ -19,7 +19,7 @@ namespace Bravavel.GoFr
                 // "/Login.aspx?r=1" matches a page titled "Login.aspx".
                 string masterPageFile = (from p in context.Pages
                                          from mp in context.TemplatesArticles
-                                         where p.Title == HttpContext.Current.Request.Url.ToString().Split('/').Last().Split('?').First() && p.RelationMasterPage_ID == mp.Id
+                                         where p.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split('/').Last() && p.RelationMasterPage_ID == mp.Id
                                          select mp.Title).FirstOrDefault();
                 // With no matching page the title is null and the path becomes "~/MasterPages/".
                 this.Page.MasterPageFile = "~/MasterPages/" + masterPageFile;

@@ -14,9 +14,9 @@ namespace Bravavel.GoFr
 
         public override void OnLoginFormAuthorized()
         {
-            // Redirects to the last URL segment, query string included, so the visitor returns
+            // Redirects to the page's path, query string included, so the visitor returns
             // here.
-            Response.Redirect(HttpContext.Current.Request.Url.ToString().Split(new char[] { '/' }).Last());
+            Response.Redirect(HttpContext.Current.Request.Url.PathAndQuery);
         }
     }
 }

@@ -27,11 +27,11 @@ namespace Bravavel.GoFr
         {
             using (QPDataContext context = new QPDataContext())
             {
-                // Looks up the layout by the last URL segment, query string included. A missing
+                // Looks up the layout by the last URL segment, query string dropped. A missing
                 // match leaves the title null, giving "~/MasterPages/" as the path.
                 string masterPageName = (from p in context.Pages
                                          from mp in context.TemplatesArticles
-                                         where p.Title == HttpContext.Current.Request.Url.ToString().Split(new char[] { '/' }).Last() && (int?)(p.RelationMasterPage_ID) == mp.Id
+                                         where p.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split(new char[] { '/' }).Last() && (int?)(p.RelationMasterPage_ID) == mp.Id
                                          select mp.Title).FirstOrDefault();
                 this.Page.MasterPageFile = "~/MasterPages/" + masterPageName;
             }

@@ -27,12 +27,12 @@ namespace Bravavel.GoFr
         {
             using (QPDataContext context = new QPDataContext())
             {
-                // The page name is the final URL segment, query string included. The first
+                // The page name is the final URL segment, query string dropped. The first
                 // matching layout's title is used; with no match, the path is just
                 // "~/MasterPages/".
                 string masterPageName = (from p in context.Pages
                                          from mp in context.TemplatesArticles
-                                         where p.Title == HttpContext.Current.Request.Url.ToString().Split(new char[] { '/' }).Last() && (int?)(p.RelationMasterPage_ID) == mp.Id
+                                         where p.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split(new char[] { '/' }).Last() && (int?)(p.RelationMasterPage_ID) == mp.Id
                                          select mp.Title).FirstOrDefault();
                 this.Page.MasterPageFile = "~/MasterPages/" + masterPageName;
             }

@@ -18,8 +18,8 @@ namespace Bravavel.GoFr
 		{
 			using (var context = new QPDataContext())
 			{
-				// Pages are matched by Title against the last URL segment, query string included,
-				// so "x.aspx?id=1" finds no page.
+				// Pages are matched by Title against the last URL segment, query string dropped,
+				// so "x.aspx?id=1" finds the page "x.aspx".
 				var MasterPage = context.Pages
 					.SelectMany(p => context.TemplatesArticles, (p, mp) => new
 					{
@@ -27,7 +27,7 @@ namespace Bravavel.GoFr
 						mp
 					})
 					.Where(pair => 
-						pair.p.Title == Enumerable.Last(HttpContext.Current.Request.Url.ToString().Split(new char[] { '/' })) && 
+						pair.p.Title == Enumerable.Last(HttpContext.Current.Request.Url.ToString().Split('?').First().Split(new char[] { '/' })) && 
 						pair.p.RelationMasterPage_ID == pair.mp.Id)
 					.Select(pair => pair.mp.Title)
 					.FirstOrDefault();
@@ -42,8 +42,8 @@ namespace Bravavel.GoFr
 
 		public override void OnLoginFormAuthorized()
 		{
-			// Redirects to the last URL segment as a relative address, keeping any query string.
-			Response.Redirect(Request.Url.ToString().Split('/').Last());
+			// Redirects to the page's path, keeping any query string.
+			Response.Redirect(Request.Url.PathAndQuery);
 		}
 	}
 }

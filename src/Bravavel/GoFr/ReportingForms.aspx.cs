@@ -36,12 +36,12 @@ namespace Bravavel.GoFr
             {
 
 
-                // The page is matched by the last URL segment, including any query string, e.g.
-                // "/app/Forms.aspx?id=5" gives "Forms.aspx?id=5", which then matches no title.
+                // The page is matched by the last URL segment without its query string, e.g.
+                // "/app/Forms.aspx?id=5" gives "Forms.aspx".
                 // FirstOrDefault yields null when nothing matches.
                 string _layoutName = (from p in context.Pages
                                       from mp in context.TemplatesArticles
-                                      where p.Title == Request.Url.ToString().Split('/').Last()
+                                      where p.Title == Request.Url.ToString().Split('?').First().Split('/').Last()
                                       && p.RelationMasterPage_ID == mp.Id
                                       select mp.Title)
                                          .FirstOrDefault();
@@ -61,9 +61,9 @@ namespace Bravavel.GoFr
 
         public override void OnLoginFormAuthorized()
         {
-            // The redirect target is relative, so the browser resolves it against the current
-            // directory and returns to the same page.
-            Response.Redirect(HttpContext.Current.Request.Url.ToString().Split('/').Last());
+            // The redirect target is the page's path and query string, so the browser returns to
+            // the same page.
+            Response.Redirect(HttpContext.Current.Request.Url.PathAndQuery);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Bravavel.GoFr
 
                 string selectedMasterPage = (from p in context.Pages
                                              from mp in context.TemplatesArticles
-                                             where p.Title == HttpContext.Current.Request.Url.ToString().Split('/').Last() && p.RelationMasterPage_ID == mp.Id
+                                             where p.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split('/').Last() && p.RelationMasterPage_ID == mp.Id
                                              select mp.Title).FirstOrDefault();
 
                 Page.MasterPageFile = "~/MasterPages/" + selectedMasterPage;
@@ -31,12 +31,12 @@ namespace Bravavel.GoFr
         }
 
         /// <summary>
-        /// After sign-in, the same page is requested again by its last URL segment so it renders
+        /// After sign-in, the same page is requested again by its path and query so it renders
         /// for the authorized user.
         /// </summary>
         public override void OnLoginFormAuthorized()
         {
-            Response.Redirect(HttpContext.Current.Request.Url.ToString().Split('/').Last());
+            Response.Redirect(HttpContext.Current.Request.Url.PathAndQuery);
         }
 
     }

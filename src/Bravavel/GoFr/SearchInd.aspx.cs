@@ -30,7 +30,7 @@ namespace Bravavel.GoFr
                 var index = from ab in dataContext.Book select ab;
 
                 foreach (var item in index)
-                    Liter.Text += item.Title + "<br/>";
+                    Liter.Text += HttpUtility.HtmlEncode(item.Title) + "<br/>";
 
                 Liter.Text += "<br/>";
 
@@ -57,7 +57,7 @@ namespace Bravavel.GoFr
                     }, true);
                     // Each indexed title is echoed a second time, after the blank line separating
                     // it from the first listing.
-                    Liter.Text += item.Title + "<br/>";
+                    Liter.Text += HttpUtility.HtmlEncode(item.Title) + "<br/>";
                 }
 
             }

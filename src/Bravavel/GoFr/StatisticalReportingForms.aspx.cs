@@ -16,10 +16,10 @@ namespace Bravavel.GoFr
             string masterPage;
             using (QPDataContext context = new QPDataContext())
             {
-                // The page title must equal the last URL segment, which still includes any query
+                // The page title must equal the last URL segment, without any query
                 // string. If nothing matches, FirstOrDefault yields null and the path becomes the
                 // bare folder.
-                masterPage = context.Pages.SelectMany(p => context.TemplatesArticles, (p, mp) => new { p, mp }).Where(pair => (pair.p.Title == System.Web.HttpContext.Current.Request.Url.ToString().Split(new char[] { '/' }).Last()) && (pair.p.RelationMasterPage_ID == pair.mp.Id)).Select(pair => pair.mp.Title).FirstOrDefault();
+                masterPage = context.Pages.SelectMany(p => context.TemplatesArticles, (p, mp) => new { p, mp }).Where(pair => (pair.p.Title == System.Web.HttpContext.Current.Request.Url.ToString().Split('?').First().Split(new char[] { '/' }).Last()) && (pair.p.RelationMasterPage_ID == pair.mp.Id)).Select(pair => pair.mp.Title).FirstOrDefault();
             }
             // MasterPageFile can only be set during PreInit.
             Page.MasterPageFile = "~/MasterPages/" + masterPage;
@@ -31,8 +31,8 @@ namespace Bravavel.GoFr
 
         public override void OnLoginFormAuthorized()
         {
-            // Redirects to the last URL segment, resolved relative to the current folder.
-            Response.Redirect(System.Web.HttpContext.Current.Request.Url.ToString().Split(new char[] { '/' }).Last());
+            // Redirects to the page's path and query string.
+            Response.Redirect(System.Web.HttpContext.Current.Request.Url.PathAndQuery);
         }
     }
 }

@@ -23,11 +23,11 @@ namespace Bravavel.GoFr
             using (QPDataContext context = new QPDataContext())
             {
 
-                // The page name is the last '/' segment of the full URL, including any query
+                // The page name is the last '/' segment of the full URL, without its query
                 // string, and must equal a Pages title exactly.
                 string selectedMasterPage = (from p in context.Pages
                                              from mp in context.TemplatesArticles
-                                             where p.Title == HttpContext.Current.Request.Url.ToString().Split('/').Last() && p.RelationMasterPage_ID == mp.Id
+                                             where p.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split('/').Last() && p.RelationMasterPage_ID == mp.Id
                                              select mp.Title).FirstOrDefault();
 
                 Page.MasterPageFile = "~/MasterPages/" + selectedMasterPage;

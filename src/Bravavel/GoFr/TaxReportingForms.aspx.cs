@@ -29,7 +29,7 @@ namespace Bravavel.GoFr
                 // different folders resolve to the same layout.
                 string _layoutName = (from p in context.Pages
                                       from mp in context.TemplatesArticles
-                                      where p.Title == Request.Url.ToString().Split('/').Last()
+                                      where p.Title == Request.Url.ToString().Split('?').First().Split('/').Last()
                                       && p.RelationMasterPage_ID == mp.Id
                                       select mp.Title)
                                          .FirstOrDefault();
@@ -46,11 +46,11 @@ namespace Bravavel.GoFr
         }
 
         /// <summary>
-        /// After login, the user stays on the current page by redirecting to its own file name.
+        /// After login, the user stays on the current page by redirecting to its own path.
         /// </summary>
         public override void OnLoginFormAuthorized()
         {
-            Response.Redirect(HttpContext.Current.Request.Url.ToString().Split('/').Last());
+            Response.Redirect(HttpContext.Current.Request.Url.PathAndQuery);
         }
     }
 }

@@ -27,8 +27,8 @@ namespace Bravavel.GoFr
         /// </summary>
         public override void OnLoginFormAuthorized()
         {
-            // The last URL segment keeps any query string, so parameters survive the redirect.
-            Response.Redirect(HttpContext.Current.Request.Url.ToString().Split('/').Last());
+            // The path keeps the whole query string, so parameters survive the redirect.
+            Response.Redirect(HttpContext.Current.Request.Url.PathAndQuery);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Bravavel.GoFr.Controls
         {
             using (var context = new QPDataContext())
             {
-                string pageTitle = Request.Url.ToString().Split('/').Last().Split('?').First();
+                string pageTitle = Request.Url.ToString().Split('?').First().Split('/').Last();
                 RepeaterCenterPanel.DataSource = (from part in context.PageParts
                                                   from page in context.Pages
                                                   where page.Title == pageTitle && part.RelationPage_ID == page.Id && part.IsActiv == true

@@ -32,7 +32,7 @@ namespace Bravavel.GoFr.Controls
                             SelectAnswer = context.PageParts.SelectMany(sa => context.Pages,
                                                                       (sa,
                                                                        page) => new {sa, page})
-                                .Where(@t => @t.page.Title == HttpContext.Current.Request.Url.ToString().Split('/').Last().Split('?').First() &&
+                                .Where(@t => @t.page.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split('/').Last() &&
                                              @t.sa.RelationPage_ID == @t.page.Id && @t.sa.IsActiv == true)
                                 .Select(@t => @t.sa.AuthUser).FirstOrDefault();
                         }
@@ -63,7 +63,7 @@ namespace Bravavel.GoFr.Controls
                             SelectAnswer = context.PageParts.SelectMany(sa => context.Pages,
                                                                       (sa,
                                                                        page) => new {sa, page})
-                                .Where(@t => @t.page.Title == HttpContext.Current.Request.Url.ToString().Split('/').Last().Split('?').First() &&
+                                .Where(@t => @t.page.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split('/').Last() &&
                                              @t.sa.RelationPage_ID == @t.page.Id && @t.sa.IsActiv == true)
                                 .Select(@t => @t.sa.GuestUser).FirstOrDefault();
                         }

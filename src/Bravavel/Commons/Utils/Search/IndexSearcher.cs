@@ -13,7 +13,7 @@ using Lucene.Net.Util;
 
 namespace Bravavel.Commons.Utils.Search
 {
-    /// <summary>One hit: the item read back from the index, its title and snippet with the found words marked.</summary>
+    /// <summary>One hit: the item read back from the index, its title and snippet as HTML-encoded text with the found words marked.</summary>
     public class SearchHit<T>
     {
         public T Item { get; set; }
@@ -43,7 +43,7 @@ namespace Bravavel.Commons.Utils.Search
                 Lucene.Net.Search.IndexSearcher searcher = new Lucene.Net.Search.IndexSearcher(reader);
                 TopDocs top = searcher.Search(query, start + count);
                 total = top.TotalHits;
-                Highlighter highlighter = new Highlighter(new SimpleHTMLFormatter("<b>", "</b>"), new QueryScorer(query));
+                Highlighter highlighter = new Highlighter(new SimpleHTMLFormatter("<b>", "</b>"), new SimpleHTMLEncoder(), new QueryScorer(query));
                 List<SearchHit<T>> hits = new List<SearchHit<T>>();
                 foreach (ScoreDoc score in top.ScoreDocs.Skip(start))
                 {
@@ -55,7 +55,7 @@ namespace Bravavel.Commons.Utils.Search
                         field.SetValue(hit.Item, field.FieldType == typeof(string) ? value : Convert.ChangeType(value, field.FieldType));
                         IndexAttribute index = IndexSchema<T>.Of(field);
                         if (index.IsTitleHighLight)
-                            hit.Title = highlighter.GetBestFragment(analyzer, field.Name, value) ?? value;
+                            hit.Title = highlighter.GetBestFragment(analyzer, field.Name, value) ?? System.Net.WebUtility.HtmlEncode(value);
                         if (index.IsSnippetHighLight)
                             hit.Snippet = highlighter.GetBestFragments(analyzer.GetTokenStream(field.Name, value), value, 3, "...");
                     }
