@@ -309,6 +309,7 @@ public class AgencyCity : INotifyPropertyChanging, INotifyPropertyChanged
 			{
 				this.SendPropertyChanging();
 				this._StatusType.Entity = value;
+				this._StatusTypeId = ((value != null) ? value.Id : default(int));
 				this.SendPropertyChanged("StatusType");
 			}
 		}

@@ -409,6 +409,7 @@ public class Book : INotifyPropertyChanging, INotifyPropertyChanged
 			{
 				this.SendPropertyChanging();
 				this._StatusType.Entity = value;
+				this._StatusTypeId = ((value != null) ? value.Id : default(int));
 				this.SendPropertyChanged("StatusType");
 			}
 		}

@@ -416,12 +416,12 @@ public class QPDataContext : DataContext
     /// </summary>
     private void InsertTemplateParts(TemplateParts instance)
     {
-        instance.Id = Cnn.SaveContentItem(431, PackTemplateParts(instance), 0);
+        instance.Id = Cnn.SaveContentItem(431, PackTemplateParts(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdateTemplateParts(TemplateParts instance)
     {
-        Cnn.SaveContentItem(431, PackTemplateParts(instance), instance.Id);
+        Cnn.SaveContentItem(431, PackTemplateParts(instance), instance.Id, instance.StatusTypeId);
     }
 
     /// <summary>
@@ -451,12 +451,12 @@ public class QPDataContext : DataContext
 
     private void InsertPage(Page instance)
     {
-        instance.Id = Cnn.SaveContentItem(432, PackPage(instance), 0);
+        instance.Id = Cnn.SaveContentItem(432, PackPage(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdatePage(Page instance)
     {
-        Cnn.SaveContentItem(432, PackPage(instance), instance.Id);
+        Cnn.SaveContentItem(432, PackPage(instance), instance.Id, instance.StatusTypeId);
     }
 
     private System.Collections.Hashtable PackTemplatesPosition(TemplatesPosition instance)
@@ -477,12 +477,12 @@ public class QPDataContext : DataContext
 
     private void InsertTemplatesPosition(TemplatesPosition instance)
     {
-        instance.Id = Cnn.SaveContentItem(433, PackTemplatesPosition(instance), 0);
+        instance.Id = Cnn.SaveContentItem(433, PackTemplatesPosition(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdateTemplatesPosition(TemplatesPosition instance)
     {
-        Cnn.SaveContentItem(433, PackTemplatesPosition(instance), instance.Id);
+        Cnn.SaveContentItem(433, PackTemplatesPosition(instance), instance.Id, instance.StatusTypeId);
     }
 
     /// <summary>
@@ -512,12 +512,12 @@ public class QPDataContext : DataContext
 
     private void InsertMenu(Menu instance)
     {
-        instance.Id = Cnn.SaveContentItem(434, PackMenu(instance), 0);
+        instance.Id = Cnn.SaveContentItem(434, PackMenu(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdateMenu(Menu instance)
     {
-        Cnn.SaveContentItem(434, PackMenu(instance), instance.Id);
+        Cnn.SaveContentItem(434, PackMenu(instance), instance.Id, instance.StatusTypeId);
     }
 
     /// <summary>
@@ -613,12 +613,12 @@ public class QPDataContext : DataContext
 
     private void InsertUsers(Users instance)
     {
-        instance.Id = Cnn.SaveContentItem(435, PackUsers(instance), 0);
+        instance.Id = Cnn.SaveContentItem(435, PackUsers(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdateUsers(Users instance)
     {
-        Cnn.SaveContentItem(435, PackUsers(instance), instance.Id);
+        Cnn.SaveContentItem(435, PackUsers(instance), instance.Id, instance.StatusTypeId);
     }
 
     private System.Collections.Hashtable PackTemplates(Templates instance)
@@ -639,12 +639,12 @@ public class QPDataContext : DataContext
 
     private void InsertTemplates(Templates instance)
     {
-        instance.Id = Cnn.SaveContentItem(436, PackTemplates(instance), 0);
+        instance.Id = Cnn.SaveContentItem(436, PackTemplates(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdateTemplates(Templates instance)
     {
-        Cnn.SaveContentItem(436, PackTemplates(instance), instance.Id);
+        Cnn.SaveContentItem(436, PackTemplates(instance), instance.Id, instance.StatusTypeId);
     }
 
     private System.Collections.Hashtable PackPagePosition(PagePosition instance)
@@ -665,12 +665,12 @@ public class QPDataContext : DataContext
 
     private void InsertPagePosition(PagePosition instance)
     {
-        instance.Id = Cnn.SaveContentItem(439, PackPagePosition(instance), 0);
+        instance.Id = Cnn.SaveContentItem(439, PackPagePosition(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdatePagePosition(PagePosition instance)
     {
-        Cnn.SaveContentItem(439, PackPagePosition(instance), instance.Id);
+        Cnn.SaveContentItem(439, PackPagePosition(instance), instance.Id, instance.StatusTypeId);
     }
 
     /// <summary>
@@ -715,12 +715,12 @@ public class QPDataContext : DataContext
 
     private void InsertPageParts(PageParts instance)
     {
-        instance.Id = Cnn.SaveContentItem(440, PackPageParts(instance), 0);
+        instance.Id = Cnn.SaveContentItem(440, PackPageParts(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdatePageParts(PageParts instance)
     {
-        Cnn.SaveContentItem(440, PackPageParts(instance), instance.Id);
+        Cnn.SaveContentItem(440, PackPageParts(instance), instance.Id, instance.StatusTypeId);
     }
 
     private System.Collections.Hashtable PackPageControls(PageControls instance)
@@ -741,12 +741,12 @@ public class QPDataContext : DataContext
 
     private void InsertPageControls(PageControls instance)
     {
-        instance.Id = Cnn.SaveContentItem(441, PackPageControls(instance), 0);
+        instance.Id = Cnn.SaveContentItem(441, PackPageControls(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdatePageControls(PageControls instance)
     {
-        Cnn.SaveContentItem(441, PackPageControls(instance), instance.Id);
+        Cnn.SaveContentItem(441, PackPageControls(instance), instance.Id, instance.StatusTypeId);
     }
 
     private System.Collections.Hashtable PackTemplateControls(TemplateControls instance)
@@ -767,12 +767,12 @@ public class QPDataContext : DataContext
 
     private void InsertTemplateControls(TemplateControls instance)
     {
-        instance.Id = Cnn.SaveContentItem(442, PackTemplateControls(instance), 0);
+        instance.Id = Cnn.SaveContentItem(442, PackTemplateControls(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdateTemplateControls(TemplateControls instance)
     {
-        Cnn.SaveContentItem(442, PackTemplateControls(instance), instance.Id);
+        Cnn.SaveContentItem(442, PackTemplateControls(instance), instance.Id, instance.StatusTypeId);
     }
 
     /// <summary>
@@ -808,12 +808,12 @@ public class QPDataContext : DataContext
 
     private void InsertAgency(Agency instance)
     {
-        instance.Id = Cnn.SaveContentItem(443, PackAgency(instance), 0);
+        instance.Id = Cnn.SaveContentItem(443, PackAgency(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdateAgency(Agency instance)
     {
-        Cnn.SaveContentItem(443, PackAgency(instance), instance.Id);
+        Cnn.SaveContentItem(443, PackAgency(instance), instance.Id, instance.StatusTypeId);
     }
 
     /// <summary>
@@ -841,12 +841,12 @@ public class QPDataContext : DataContext
 
     private void InsertRegion(Region instance)
     {
-        instance.Id = Cnn.SaveContentItem(444, PackRegion(instance), 0);
+        instance.Id = Cnn.SaveContentItem(444, PackRegion(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdateRegion(Region instance)
     {
-        Cnn.SaveContentItem(444, PackRegion(instance), instance.Id);
+        Cnn.SaveContentItem(444, PackRegion(instance), instance.Id, instance.StatusTypeId);
     }
 
     private System.Collections.Hashtable PackFormOrganization(FormOrganization instance)
@@ -867,12 +867,12 @@ public class QPDataContext : DataContext
 
     private void InsertFormOrganization(FormOrganization instance)
     {
-        instance.Id = Cnn.SaveContentItem(445, PackFormOrganization(instance), 0);
+        instance.Id = Cnn.SaveContentItem(445, PackFormOrganization(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdateFormOrganization(FormOrganization instance)
     {
-        Cnn.SaveContentItem(445, PackFormOrganization(instance), instance.Id);
+        Cnn.SaveContentItem(445, PackFormOrganization(instance), instance.Id, instance.StatusTypeId);
     }
 
     private System.Collections.Hashtable PackAgencyCity(AgencyCity instance)
@@ -893,12 +893,12 @@ public class QPDataContext : DataContext
 
     private void InsertAgencyCity(AgencyCity instance)
     {
-        instance.Id = Cnn.SaveContentItem(446, PackAgencyCity(instance), 0);
+        instance.Id = Cnn.SaveContentItem(446, PackAgencyCity(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdateAgencyCity(AgencyCity instance)
     {
-        Cnn.SaveContentItem(446, PackAgencyCity(instance), instance.Id);
+        Cnn.SaveContentItem(446, PackAgencyCity(instance), instance.Id, instance.StatusTypeId);
     }
 
     /// <summary>
@@ -935,12 +935,12 @@ public class QPDataContext : DataContext
 
     private void InsertBook(Book instance)
     {
-        instance.Id = Cnn.SaveContentItem(447, PackBook(instance), 0);
+        instance.Id = Cnn.SaveContentItem(447, PackBook(instance), 0, instance.StatusTypeId);
     }
 
     private void UpdateBook(Book instance)
     {
-        Cnn.SaveContentItem(447, PackBook(instance), instance.Id);
+        Cnn.SaveContentItem(447, PackBook(instance), instance.Id, instance.StatusTypeId);
     }
 
     /// <summary>

@@ -308,6 +308,7 @@ public class FormOrganization : INotifyPropertyChanging, INotifyPropertyChanged
 			{
 				this.SendPropertyChanging();
 				this._StatusType.Entity = value;
+				this._StatusTypeId = ((value != null) ? value.Id : default(int));
 				this.SendPropertyChanged("StatusType");
 			}
 		}

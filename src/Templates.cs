@@ -310,11 +310,12 @@ public class TemplatesPosition : INotifyPropertyChanging, INotifyPropertyChanged
 		set
 		{
 			// Reference comparison only: a different StatusType object with the same Id still
-			// counts as a change. StatusTypeId is not updated here.
+			// counts as a change. StatusTypeId follows the new status.
 			if ((this._StatusType.Entity != value))
 			{
 				this.SendPropertyChanging();
 				this._StatusType.Entity = value;
+				this._StatusTypeId = ((value != null) ? value.Id : default(int));
 				this.SendPropertyChanged("StatusType");
 			}
 		}
@@ -719,11 +720,12 @@ public class Menu : INotifyPropertyChanging, INotifyPropertyChanged
 		}
 		set
 		{
-			// Compares object references only, and leaves StatusTypeId as it was.
+			// Compares object references only; StatusTypeId follows the new status.
 			if ((this._StatusType.Entity != value))
 			{
 				this.SendPropertyChanging();
 				this._StatusType.Entity = value;
+				this._StatusTypeId = ((value != null) ? value.Id : default(int));
 				this.SendPropertyChanged("StatusType");
 			}
 		}

@@ -873,6 +873,7 @@ public class Users : INotifyPropertyChanging, INotifyPropertyChanged {
 			{
 				this.SendPropertyChanging();
 				this._StatusType.Entity = value;
+				this._StatusTypeId = ((value != null) ? value.Id : default(int));
 				this.SendPropertyChanged("StatusType");
 			}
 		}

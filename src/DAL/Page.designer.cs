@@ -391,6 +391,7 @@ namespace Bravavel.GoFr
 				{
 					this.SendPropertyChanging();
 					this._StatusType.Entity = value;
+					this._StatusTypeId = ((value != null) ? value.Id : default(int));
 					this.SendPropertyChanged("StatusType");
 				}
 			}

@@ -80,10 +80,10 @@ namespace Quantumart.QPublishing.Database
         }
 
         /// <summary>
-        /// Saves the "field_N" values into the content's CONTENT_&lt;contentId&gt; row: a new published
-        /// content_item and row when itemId is 0, else an update of that row. Returns the item's id.
+        /// Saves the "field_N" values and the status into the content's CONTENT_&lt;contentId&gt; row: a
+        /// new content_item and row when itemId is 0, else an update of that row. Returns the item's id.
         /// </summary>
-        public int SaveContentItem(int contentId, Hashtable values, int itemId)
+        public int SaveContentItem(int contentId, Hashtable values, int itemId, int statusTypeId)
         {
             // content_attribute: attribute_id -> attribute_name of the CONTENT_<id> column
             string[] columns = new string[values.Count];
@@ -103,17 +103,17 @@ namespace Quantumart.QPublishing.Database
             {
                 // content_item: content_item_id (identity), content_id, status_type_id, visible, archive, created, modified, last_modified_by
                 itemId = Convert.ToInt32(Scalar("INSERT INTO content_item (content_id, status_type_id, visible, archive, created, modified, last_modified_by) "
-                    + "VALUES (@contentId, 157, 1, 0, GETDATE(), GETDATE(), 1); SELECT SCOPE_IDENTITY()", new SqlParameter("@contentId", contentId)));
+                    + "VALUES (@contentId, @status, 1, 0, GETDATE(), GETDATE(), 1); SELECT SCOPE_IDENTITY()", new SqlParameter("@contentId", contentId), new SqlParameter("@status", statusTypeId)));
                 Scalar("INSERT INTO " + table + " (CONTENT_ITEM_ID, STATUS_TYPE_ID, VISIBLE, ARCHIVE, CREATED, MODIFIED, LAST_MODIFIED_BY"
-                    + string.Concat(columns.Select(c => ", [" + c + "]")) + ") VALUES (@itemId, 157, 1, 0, GETDATE(), GETDATE(), 1"
+                    + string.Concat(columns.Select(c => ", [" + c + "]")) + ") VALUES (@itemId, @status, 1, 0, GETDATE(), GETDATE(), 1"
                     + string.Concat(parameters.Select(p => ", " + p.ParameterName)) + ")",
-                    parameters.Concat(new[] { new SqlParameter("@itemId", itemId) }).ToArray());
+                    parameters.Concat(new[] { new SqlParameter("@itemId", itemId), new SqlParameter("@status", statusTypeId) }).ToArray());
             }
             else
             {
-                Scalar("UPDATE " + table + " SET MODIFIED = GETDATE()" + string.Concat(columns.Select((c, n) => ", [" + c + "] = " + parameters[n].ParameterName))
-                    + " WHERE CONTENT_ITEM_ID = @itemId", parameters.Concat(new[] { new SqlParameter("@itemId", itemId) }).ToArray());
-                Scalar("UPDATE content_item SET modified = GETDATE() WHERE content_item_id = @itemId", new SqlParameter("@itemId", itemId));
+                Scalar("UPDATE " + table + " SET MODIFIED = GETDATE(), STATUS_TYPE_ID = @status" + string.Concat(columns.Select((c, n) => ", [" + c + "] = " + parameters[n].ParameterName))
+                    + " WHERE CONTENT_ITEM_ID = @itemId", parameters.Concat(new[] { new SqlParameter("@itemId", itemId), new SqlParameter("@status", statusTypeId) }).ToArray());
+                Scalar("UPDATE content_item SET modified = GETDATE(), status_type_id = @status WHERE content_item_id = @itemId", new SqlParameter("@itemId", itemId), new SqlParameter("@status", statusTypeId));
             }
             return itemId;
         }

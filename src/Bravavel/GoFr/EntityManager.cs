@@ -243,12 +243,13 @@ namespace Bravavel.GoFr
             set
             {
                 // Compared by reference, so assigning an equal but different StatusType object
-                // still counts as a change. Only the entity is replaced here; StatusTypeId is not
-                // updated by this setter.
+                // still counts as a change. The entity is replaced here, and StatusTypeId follows
+                // it.
                 if ((this._StatusType.Entity != value))
                 {
                     this.SendPropertyChanging();
                     this._StatusType.Entity = value;
+                    this._StatusTypeId = ((value != null) ? value.Id : default(int));
                     this.SendPropertyChanged("StatusType");
                 }
             }
@@ -623,6 +624,7 @@ namespace Bravavel.GoFr
                 {
                     this.SendPropertyChanging();
                     this._StatusType.Entity = value;
+                    this._StatusTypeId = ((value != null) ? value.Id : default(int));
                     this.SendPropertyChanged("StatusType");
                 }
             }
@@ -921,6 +923,7 @@ namespace Bravavel.GoFr
                 {
                     this.SendPropertyChanging();
                     this._StatusType.Entity = value;
+                    this._StatusTypeId = ((value != null) ? value.Id : default(int));
                     this.SendPropertyChanged("StatusType");
                 }
             }

@@ -309,8 +309,9 @@ namespace Bravavel.GoFr {
 				if ((this._StatusType.Entity != value))
 				{
 					this.SendPropertyChanging();
-					// StatusTypeId is not changed here, only the referenced entity.
+					// StatusTypeId follows the referenced entity.
 					this._StatusType.Entity = value;
+					this._StatusTypeId = ((value != null) ? value.Id : default(int));
 					this.SendPropertyChanged("StatusType");
 				}
 			}

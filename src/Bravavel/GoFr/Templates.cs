@@ -337,9 +337,9 @@ namespace Bravavel.GoFr {
 				if ((this._StatusType.Entity != value))
 				{
 					this.SendPropertyChanging();
-					// Only the reference is replaced here; StatusTypeId is not updated in this
-					// setter.
+					// The reference is replaced here, and StatusTypeId follows it.
 					this._StatusType.Entity = value;
+					this._StatusTypeId = ((value != null) ? value.Id : default(int));
 					this.SendPropertyChanged("StatusType");
 				}
 			}

@@ -596,9 +596,8 @@ namespace Bravavel.GoFr
 		}
 
         /// <summary>
-        /// Unlike the page, position and control setters, this one only swaps the referenced
-        /// entity. StatusTypeId is not copied from the new value here, so a caller changing the
-        /// status should set both.
+        /// Like the page, position and control setters, this one copies the new status's id into
+        /// StatusTypeId along with the referenced entity.
         /// </summary>
         [global::System.Data.Linq.Mapping.AssociationAttribute(Name="StatusType_ContentItem", Storage="_StatusType", ThisKey="StatusTypeId", OtherKey="Id", IsForeignKey=true)]
 		public StatusType StatusType
@@ -613,6 +612,7 @@ namespace Bravavel.GoFr
 				{
 					this.SendPropertyChanging();
 					this._StatusType.Entity = value;
+					this._StatusTypeId = ((value != null) ? value.Id : default(int));
 					this.SendPropertyChanged("StatusType");
 				}
 			}
@@ -949,7 +949,7 @@ namespace Bravavel.GoFr
 		}
 
         /// <summary>
-        /// Only the entity reference is swapped here; StatusTypeId is left as it is.
+        /// The entity reference is swapped here, and StatusTypeId follows it.
         /// </summary>
         [global::System.Data.Linq.Mapping.AssociationAttribute(Name="StatusType_ContentItem", Storage="_StatusType", ThisKey="StatusTypeId", OtherKey="Id", IsForeignKey=true)]
 		public StatusType StatusType
@@ -964,6 +964,7 @@ namespace Bravavel.GoFr
 				{
 					this.SendPropertyChanging();
 					this._StatusType.Entity = value;
+					this._StatusTypeId = ((value != null) ? value.Id : default(int));
 					this.SendPropertyChanged("StatusType");
 				}
 			}
