@@ -2,7 +2,7 @@ using System.Text;
 
 namespace Site.Tests;
 
-/// <summary>Jobs 6 and 8: the book's rules and pages, and the upload area.</summary>
+/// <summary>The book's rules and pages, and the upload area.</summary>
 public class BookAndUploadTests
 {
     private static readonly string Examples = Path.Combine(AppContext.BaseDirectory, "../../../../../examples");

@@ -1,6 +1,6 @@
 namespace Site.Tests;
 
-/// <summary>Job 1: pages, layouts, menu and center blocks from the content database.</summary>
+/// <summary>Pages, layouts, menu and center blocks from the content database.</summary>
 public class ContentPagesTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 
 namespace Site.Tests;
 
-/// <summary>Job 5: password recovery with the mailed checkword.</summary>
+/// <summary>Password recovery with the mailed checkword.</summary>
 public class PasswordRecoveryTests
 {
     private static async Task<WebPage> RequestCheckword(SiteClient client, string login)

@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 
 namespace Site.Tests;
 
-/// <summary>Jobs 3 and 4: registration, profile and e-mail confirmation.</summary>
+/// <summary>Registration, profile and e-mail confirmation.</summary>
 public class RegistrationTests
 {
     private static async Task<WebPage> FullRegistrationForm(SiteClient client, string email)

@@ -1,6 +1,6 @@
 namespace Site.Tests;
 
-/// <summary>Job 7: the site search over the book's index.</summary>
+/// <summary>The site search over the book's index.</summary>
 public class SearchTests
 {
     private static async Task<WebPage> Search(SiteClient client, string words) =>

@@ -1,6 +1,6 @@
 namespace Site.Tests;
 
-/// <summary>Job 2: sign-in and sign-out through the users service, the first visit's record.</summary>
+/// <summary>Sign-in and sign-out through the users service, the first visit's record.</summary>
 public class SignInTests
 {
     public static async Task<WebPage> SignIn(SiteClient client, string login, string password) =>
