@@ -65,7 +65,7 @@ public class AgencyCity : INotifyPropertyChanging, INotifyPropertyChanged
         {
             // The Decimal(18,0) key is held as int; a stored value above int.MaxValue will not fit
             // when cast back.
-            return (decimal)Id;
+            return Id;
         }
         set
         {
@@ -105,7 +105,7 @@ public class AgencyCity : INotifyPropertyChanging, INotifyPropertyChanged
 		get
 		{
 			// Archive is stored as decimal 1 for true and 0 for false.
-			return (decimal)(Archive? 1 : 0);
+			return Archive ? 1 : 0;
 		}
         set
         {
@@ -119,7 +119,7 @@ public class AgencyCity : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		get
 		{
-			return (decimal)(Visible? 1 : 0);
+			return Visible ? 1 : 0;
 		}
         set
         {

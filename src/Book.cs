@@ -72,7 +72,7 @@ public class Book : INotifyPropertyChanging, INotifyPropertyChanged
     {
         get
         {
-            return (decimal)Id;
+            return Id;
         }
         set
         {
@@ -113,7 +113,7 @@ public class Book : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		get
 		{
-			return (decimal)(Archive ? 1 : 0);
+			return Archive ? 1 : 0;
 		}
         set
         {
@@ -127,7 +127,7 @@ public class Book : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		get
 		{
-			return (decimal)(Visible ? 1 : 0);
+			return Visible ? 1 : 0;
 		}
         set
         {

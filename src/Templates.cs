@@ -106,7 +106,7 @@ public class TemplatesPosition : INotifyPropertyChanging, INotifyPropertyChanged
         get
         {
             // This exposes the bool Archive flag as the decimal 1 or 0 that the column stores.
-            return (decimal)(this.Archive ? 1 : 0);
+            return this.Archive ? 1 : 0;
         }
         set
         {
@@ -121,7 +121,7 @@ public class TemplatesPosition : INotifyPropertyChanging, INotifyPropertyChanged
         get
         {
             // This exposes Visible as the decimal 1 or 0 stored in the column.
-            return (decimal)(this.Visible ? 1 : 0);
+            return this.Visible ? 1 : 0;
         }
         set
         {
@@ -451,7 +451,7 @@ public class Menu : INotifyPropertyChanging, INotifyPropertyChanged
     {
         get
         {
-            return (decimal)(this.Archive ? 1 : 0);
+            return this.Archive ? 1 : 0;
         }
         set
         {
@@ -465,7 +465,7 @@ public class Menu : INotifyPropertyChanging, INotifyPropertyChanged
     {
         get
         {
-            return (decimal)(this.Visible ? 1 : 0);
+            return this.Visible ? 1 : 0;
         }
         set
         {

@@ -129,7 +129,7 @@ public class Users : INotifyPropertyChanging, INotifyPropertyChanged {
 	[Column(Name="CONTENT_ITEM_ID")]
 	public decimal CONTENT_ITEM_ID
 	{	
-        get { return (decimal)this.Id;  }
+        get { return this.Id;  }
         // Decimal-to-int conversion drops any fraction and throws OverflowException outside the
         // int range.
         set { this.Id = (int)value; }
@@ -152,7 +152,7 @@ public class Users : INotifyPropertyChanging, INotifyPropertyChanged {
 	[Column(Name="ARCHIVE")]
     public decimal ARCHIVE
 	{	
-        get { return this.Archive ? (decimal)1 : (decimal)0;  }
+        get { return this.Archive ? 1 : 0;  }
         // Only exactly 1 means true. Any other stored value, such as 2, reads as false, while the
         // getter only ever writes 1 or 0.
         set { this.Archive = value == 1; }
@@ -161,7 +161,7 @@ public class Users : INotifyPropertyChanging, INotifyPropertyChanged {
 	[Column(Name="VISIBLE")]
     public decimal VISIBLE
 	{	
-        get { return this.Visible ? (decimal)1 : (decimal)0;  }
+        get { return this.Visible ? 1 : 0;  }
         // Same rule as ARCHIVE: only 1 counts as visible.
         set { this.Visible = value == 1; }
 	}

@@ -90,7 +90,7 @@ namespace Bravavel.GoFr
 		{
 			get
 			{
-				return (decimal)this.Id;
+				return this.Id;
 			}
 			set
 			{
@@ -143,7 +143,7 @@ namespace Bravavel.GoFr
 		{
 			get
 			{
-				return (decimal)(this.Visible ? 1 : 0);
+				return this.Visible ? 1 : 0;
 			}
 			set
 			{
@@ -174,7 +174,7 @@ namespace Bravavel.GoFr
 		{
 			get
 			{
-				return (decimal)(this.Archive ? 1 : 0);
+				return this.Archive ? 1 : 0;
 			}
 			set
 			{

@@ -98,7 +98,7 @@ namespace Bravavel.GoFr
 		{
 			get
 			{
-				return (decimal)this.Id;
+				return this.Id;
 			}
 			set
 			{
@@ -150,7 +150,7 @@ namespace Bravavel.GoFr
 		{
 			get
 			{
-				return (decimal)(this.Visible ? 1 : 0);
+				return this.Visible ? 1 : 0;
 			}
 			set
 			{
@@ -181,7 +181,7 @@ namespace Bravavel.GoFr
 		{
 			get
 			{
-				return (decimal)(this.Archive ? 1 : 0);
+				return this.Archive ? 1 : 0;
 			}
 			set
 			{

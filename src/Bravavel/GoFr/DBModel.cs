@@ -100,7 +100,7 @@ namespace Bravavel.GoFr
         {
             get
             {
-                return (decimal)this.Id;
+                return this.Id;
             }
 
             set
@@ -700,7 +700,7 @@ namespace Bravavel.GoFr
         {
             get
             {
-                return (decimal)this.Id;
+                return this.Id;
             }
 
             set
