@@ -20,20 +20,20 @@ namespace Bravavel.GoFr
 			{
 				// Pages are matched by Title against the last URL segment, query string dropped,
 				// so "x.aspx?id=1" finds the page "x.aspx".
-				var MasterPage = context.Pages
+				var masterPage = context.Pages
 					.SelectMany(p => context.TemplatesArticles, (p, mp) => new
 					{
 						p,
 						mp
 					})
 					.Where(pair => 
-						pair.p.Title == Enumerable.Last(HttpContext.Current.Request.Url.ToString().Split('?').First().Split(new char[] { '/' })) && 
+						pair.p.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split('/').Last() && 
 						pair.p.RelationMasterPage_ID == pair.mp.Id)
 					.Select(pair => pair.mp.Title)
 					.FirstOrDefault();
-				// With no match MasterPage is null and the path becomes "~/MasterPages/", which is
+				// With no match masterPage is null and the path becomes "~/MasterPages/", which is
 				// not a master file.
-				Page.MasterPageFile = "~/MasterPages/" + MasterPage;
+				Page.MasterPageFile = "~/MasterPages/" + masterPage;
 			}
 		}
 		protected void Page_Load(object sender, EventArgs e)

@@ -39,7 +39,7 @@ namespace Bravavel.GoFr
                 // The page is matched by the last URL segment without its query string, e.g.
                 // "/app/Forms.aspx?id=5" gives "Forms.aspx".
                 // FirstOrDefault yields null when nothing matches.
-                string _layoutName = (from p in context.Pages
+                string layoutName = (from p in context.Pages
                                       from mp in context.TemplatesArticles
                                       where p.Title == Request.Url.ToString().Split('?').First().Split('/').Last()
                                       && p.RelationMasterPage_ID == mp.Id
@@ -49,7 +49,7 @@ namespace Bravavel.GoFr
 
                 // This must be set in PreInit, because the master page cannot change later. A null
                 // layout name gives "~/MasterPages/", which is not a master file.
-                Page.MasterPageFile = "~/MasterPages/" + _layoutName;
+                Page.MasterPageFile = "~/MasterPages/" + layoutName;
             }
         }
         /// <summary>

@@ -19,7 +19,7 @@ namespace Bravavel.GoFr
                 // The page title must equal the last URL segment, without any query
                 // string. If nothing matches, FirstOrDefault yields null and the path becomes the
                 // bare folder.
-                masterPage = context.Pages.SelectMany(p => context.TemplatesArticles, (p, mp) => new { p, mp }).Where(pair => (pair.p.Title == System.Web.HttpContext.Current.Request.Url.ToString().Split('?').First().Split(new char[] { '/' }).Last()) && (pair.p.RelationMasterPage_ID == pair.mp.Id)).Select(pair => pair.mp.Title).FirstOrDefault();
+                masterPage = context.Pages.SelectMany(p => context.TemplatesArticles, (p, mp) => new { p, mp }).Where(pair => (pair.p.Title == System.Web.HttpContext.Current.Request.Url.ToString().Split('?').First().Split('/').Last()) && (pair.p.RelationMasterPage_ID == pair.mp.Id)).Select(pair => pair.mp.Title).FirstOrDefault();
             }
             // MasterPageFile can only be set during PreInit.
             Page.MasterPageFile = "~/MasterPages/" + masterPage;

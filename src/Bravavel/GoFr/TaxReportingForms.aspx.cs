@@ -27,7 +27,7 @@ namespace Bravavel.GoFr
 
                 // Only the last URL segment is compared, so pages with the same file name in
                 // different folders resolve to the same layout.
-                string _layoutName = (from p in context.Pages
+                string layoutName = (from p in context.Pages
                                       from mp in context.TemplatesArticles
                                       where p.Title == Request.Url.ToString().Split('?').First().Split('/').Last()
                                       && p.RelationMasterPage_ID == mp.Id
@@ -35,7 +35,7 @@ namespace Bravavel.GoFr
                                          .FirstOrDefault();
 
 
-                Page.MasterPageFile = "~/MasterPages/" + _layoutName;
+                Page.MasterPageFile = "~/MasterPages/" + layoutName;
             }
         }
         /// <summary>
