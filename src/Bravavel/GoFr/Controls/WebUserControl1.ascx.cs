@@ -14,7 +14,7 @@ namespace Bravavel.GoFr.Controls
 {
     public partial class WebUserControl1 : BaseUserControl
     {
-        protected string SelectAnswer = "sfsdfsdsd";
+        protected string SelectAnswer = string.Empty;
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Page.IsAuthenticated)
@@ -32,9 +32,9 @@ namespace Bravavel.GoFr.Controls
                             SelectAnswer = context.PageParts.SelectMany(sa => context.Pages,
                                                                       (sa,
                                                                        page) => new {sa, page})
-                                .Where(@t => @t.page.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split('/').Last() &&
-                                             @t.sa.RelationPage_ID == @t.page.Id && @t.sa.IsActiv == true)
-                                .Select(@t => @t.sa.AuthUser).FirstOrDefault();
+                                .Where(t => t.page.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split('/').Last() &&
+                                             t.sa.RelationPage_ID == t.page.Id && t.sa.IsActiv == true)
+                                .Select(t => t.sa.AuthUser).FirstOrDefault();
                         }
                         using (QPDataContext context = new QPDataContext())
                         {
@@ -63,9 +63,9 @@ namespace Bravavel.GoFr.Controls
                             SelectAnswer = context.PageParts.SelectMany(sa => context.Pages,
                                                                       (sa,
                                                                        page) => new {sa, page})
-                                .Where(@t => @t.page.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split('/').Last() &&
-                                             @t.sa.RelationPage_ID == @t.page.Id && @t.sa.IsActiv == true)
-                                .Select(@t => @t.sa.GuestUser).FirstOrDefault();
+                                .Where(t => t.page.Title == HttpContext.Current.Request.Url.ToString().Split('?').First().Split('/').Last() &&
+                                             t.sa.RelationPage_ID == t.page.Id && t.sa.IsActiv == true)
+                                .Select(t => t.sa.GuestUser).FirstOrDefault();
                         }
                     }
                 }
