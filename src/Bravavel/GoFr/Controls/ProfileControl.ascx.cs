@@ -245,10 +245,9 @@ namespace Bravavel.GoFr.Controls
                     emailConf.From = ConfigurationSettings.AppSettings["EmailFrom"].ToString();
                     emailConf.Recipients = new string[] { txtEmail.Text };
                     emailConf.TransformTemplate = File.ReadAllText(Server.MapPath("ConfirmEmail.xslt"));
-                    Email senserMsg = emailConf;
                     SenderClient client = new SenderClient();
                     
-                    client.Send(new Email[] { senserMsg });
+                    client.Send(new Email[] { emailConf });
                 }
 
                 currentUser.Login = txtLogin.Text;
@@ -302,7 +301,7 @@ namespace Bravavel.GoFr.Controls
 
         protected void btnRegister_Click(object sender, ImageClickEventArgs e)
         {
-            string result = default(string);
+            string result = null;
             bool success = false;
             labelMsg.Text = "";
             try
