@@ -22,20 +22,20 @@ namespace Bravavel.GoFr
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            Bravavel.Commons.Utils.Search.IndexBuilder<Bravavel.GoFr.DataLayer.IndexClass> i = new Commons.Utils.Search.IndexBuilder<IndexClass>(Bravavel.GoFr.Properties.Settings.Default.ResourceIndexFolder, true);
+            Bravavel.Commons.Utils.Search.IndexBuilder<Bravavel.GoFr.DataLayer.IndexClass> indexBuilder = new Commons.Utils.Search.IndexBuilder<IndexClass>(Bravavel.GoFr.Properties.Settings.Default.ResourceIndexFolder, true);
             using (QPDataContext dataContext = new QPDataContext())
             {
                 // The query is deferred, so each foreach below runs it against the database again:
                 // once to list titles and once to index them.
-                var index = from ab in dataContext.Book select ab;
+                var books = from ab in dataContext.Book select ab;
 
-                foreach (var item in index)
+                foreach (var item in books)
                     Liter.Text += HttpUtility.HtmlEncode(item.Title) + "<br/>";
 
                 Liter.Text += "<br/>";
 
                 string newText;
-                foreach (var item in index)
+                foreach (var item in books)
                 {
                     // Cell and paragraph openings become "..." so adjacent text stays apart once
                     // tags are removed; table and row tags simply vanish. Only the exact lowercase
@@ -47,10 +47,10 @@ namespace Bravavel.GoFr
 
                     // A null ParentId_ID maps to 0 and a null Title to "". IsContainer is stored
                     // as the string "folder" or "file", not as a bool.
-                    i.AddOrUpdateItem(new Bravavel.GoFr.DataLayer.IndexClass()
+                    indexBuilder.AddOrUpdateItem(new Bravavel.GoFr.DataLayer.IndexClass()
                     {
                         ParentId = item.ParentId_ID != null ? Convert.ToInt32(item.ParentId_ID) : 0,
-                        ArticleId = Convert.ToInt32(item.Id),
+                        ArticleId = item.Id,
                         Text = newText,
                         Title = item.Title != null ? item.Title : "",
                         IsContainer = Convert.ToBoolean(item.IsContainer)?"folder":"file"
@@ -62,7 +62,7 @@ namespace Bravavel.GoFr
 
             }
             // Called once, after every article is added, with an empty list.
-            i.Prepare(new List<IndexClass>(), true);
+            indexBuilder.Prepare(new List<IndexClass>(), true);
         }
     }
 }
