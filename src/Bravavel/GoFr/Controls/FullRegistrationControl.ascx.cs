@@ -37,24 +37,24 @@ namespace Bravavel.GoFr.Controls
 
                 foreach (var reg in query)
                 {
-                    var query_en = context.Region.Where(it => it.Parent_ID == reg.Id).OrderBy(it => it.Title);
+                    var subRegions = context.Region.Where(it => it.Parent_ID == reg.Id).OrderBy(it => it.Title);
                     int count = 0;
-                    foreach (var item_query_en in query_en)
+                    foreach (var subRegion in subRegions)
                     {
                         if (count == 0)
                         {
-                            DropDownListRegion.ExtendedItems.Add(new ExtendedListItem(item_query_en.Title, item_query_en.Id.ToString(), true, ListItemGroupingType.GroupName, reg.Title));
+                            DropDownListRegion.ExtendedItems.Add(new ExtendedListItem(subRegion.Title, subRegion.Id.ToString(), true, ListItemGroupingType.GroupName, reg.Title));
                             count++;
                         }
                         else
-                            DropDownListRegion.ExtendedItems.Add(new ExtendedListItem(item_query_en.Title, item_query_en.Id.ToString(), ListItemGroupingType.GroupItem));
+                            DropDownListRegion.ExtendedItems.Add(new ExtendedListItem(subRegion.Title, subRegion.Id.ToString(), ListItemGroupingType.GroupItem));
                     }
                 }
 
-                var query2 = from fr in context.FormOrganization select fr;
+                var forms = from fr in context.FormOrganization select fr;
                 DropDownListForm.Items.Add(new ListItem("", "-1"));
 
-                foreach (var item in query2)
+                foreach (var item in forms)
                 {
                     DropDownListForm.Items.Add(new ListItem(item.Title, item.Id.ToString()));
                 }
@@ -245,8 +245,8 @@ namespace Bravavel.GoFr.Controls
                 emailMessage.Recipients = new string[] { GoFr.Properties.Settings.Default.EmailAdminRecep };
                 emailMessage.TransformTemplate = File.ReadAllText(Server.MapPath("AdminEmail.xslt"));
 
-                SenderClient agtClient = new SenderClient();
-                agtClient.Send(new Email[] { emailMessage });
+                SenderClient adminClient = new SenderClient();
+                adminClient.Send(new Email[] { emailMessage });
             }
         }
 
