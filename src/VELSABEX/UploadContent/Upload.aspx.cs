@@ -46,7 +46,7 @@ namespace VELSABEX.UploadContent
             String SaveLocation = Server.MapPath("../upload/images/");
             if (FileUploadXML.HasFile)
             {
-                String Extension = System.IO.Path.GetExtension(FileUploadXML.FileName).ToString();
+                String Extension = System.IO.Path.GetExtension(FileUploadXML.FileName);
                 if (String.Equals(Extension, ".xml", StringComparison.OrdinalIgnoreCase))
                 {
                     IsXML = true;
@@ -90,19 +90,19 @@ namespace VELSABEX.UploadContent
                                  where qq.Name.LocalName == "Table"
                                  select qq;
 
-                    var rows = from r in tables.Elements()
-                               where r.Name.LocalName == "Row"
-                               select r.Elements().First().Value;
+                    var cities = from r in tables.Elements()
+                                 where r.Name.LocalName == "Row"
+                                 select r.Elements().First().Value;
 
-                    foreach (var row2 in rows.Distinct())
+                    foreach (var city in cities.Distinct())
                     {
                         using (QPDataContext context = new QPDataContext())
                         {
-                            if (!String.IsNullOrEmpty(row2) && row2 != "Worksheet")
+                            if (!String.IsNullOrEmpty(city) && city != "Worksheet")
                             {
                                 AgencyCity agencycity = new AgencyCity();
 
-                                agencycity.Title = row2;
+                                agencycity.Title = city;
 
                                 context.AgencyCitys.InsertOnSubmit(agencycity);
                                 context.SubmitChanges();
@@ -110,12 +110,12 @@ namespace VELSABEX.UploadContent
                         }
                     }
 
-                    var rows2 =
+                    var rows =
                         from r in tables.Elements()
                         where r.Name.LocalName == "Row"
                         select r.Elements();
 
-                    foreach (var row in rows2)
+                    foreach (var row in rows)
                     {
                         using (QPDataContext context = new QPDataContext())
                         {
