@@ -24,13 +24,13 @@ namespace Bravavel.GoFr.UploadContent
             {
                 using (QPDataContext qpDataContext = new QPDataContext())
                 {
-                    var razd = from r in qpDataContext.Book
-                               where r.ParentId_ID == null                               
-                               select r;
+                    var sections = from r in qpDataContext.Book
+                                   where r.ParentId_ID == null                               
+                                   select r;
                     DropDownListrazdel.Items.Add(new ListItem(".....", "-1"));
-                    foreach (var idxr in razd)
+                    foreach (var section in sections)
                     {
-                        DropDownListrazdel.Items.Add(new ListItem(idxr.Title, idxr.Id.ToString()));
+                        DropDownListrazdel.Items.Add(new ListItem(section.Title, section.Id.ToString()));
                     }
                 }
             }
@@ -38,26 +38,26 @@ namespace Bravavel.GoFr.UploadContent
 
         protected void ButtonUploadContent_Click(object sender, EventArgs e)
         {
-            bool IsXls = false;
+            bool IsXML = false;
             string savepath = Server.MapPath("../upload/images/");
 
             if (FileUploadXML.HasFile)
             {
-                String Extension = Path.GetExtension(FileUploadXML.FileName).ToString();
+                String Extension = Path.GetExtension(FileUploadXML.FileName);
                 String NeedExtension = ".xml";
 
                 if (String.Equals(Extension, NeedExtension, StringComparison.OrdinalIgnoreCase))
                 {
-                    IsXls = true;
+                    IsXML = true;
                 }
             }
 
-            if (IsXls == true && DropDownListrazdel.SelectedValue == "-1")
+            if (IsXML == true && DropDownListrazdel.SelectedValue == "-1")
             {
                 LabelMsg.ForeColor = Color.Red;
                 LabelMsg.Text = "Выберите раздел книги";
             }
-            else if (IsXls == true)
+            else if (IsXML == true)
             {
                 try
                 {
@@ -109,7 +109,7 @@ namespace Bravavel.GoFr.UploadContent
                             id = Convert.ToInt32(DropDownListrazdel.SelectedValue);
                             foreach (var element in story)
                             {                                
-                                lit.Text = lit.Text + element.Name.ToString() + " ||| " + element.Value.ToString() + "<br/>";
+                                lit.Text = lit.Text + element.Name.ToString() + " ||| " + element.Value + "<br/>";
                                 if (element.Name == "normal")
                                 {
                                     if (element.HasElements)
@@ -194,7 +194,7 @@ namespace Bravavel.GoFr.UploadContent
                                             addparam = String.Empty;
                                             if (icol == 1)
                                             {
-                                                if(z.LastAttribute.Name.LocalName.ToString().Split('}').Last() == "ccols")
+                                                if(z.LastAttribute.Name.LocalName.Split('}').Last() == "ccols")
                                                 {
                                                     if(z.FirstAttribute.NextAttribute.Name.ToString().Split('}').Last() == "crows")
                                                     {
@@ -241,7 +241,7 @@ namespace Bravavel.GoFr.UploadContent
                                             addparam = String.Empty;
                                             if (icol > Convert.ToInt32(element.Attributes().Last().Value) - plus)
                                             {
-                                                if (z.LastAttribute.Name.LocalName.ToString().Split('}').Last() == "ccols")
+                                                if (z.LastAttribute.Name.LocalName.Split('}').Last() == "ccols")
                                                 {
                                                     if (z.FirstAttribute.NextAttribute.Name.ToString().Split('}').Last() == "crows")
                                                     {
@@ -425,7 +425,7 @@ namespace Bravavel.GoFr.UploadContent
                                                     addparam = String.Empty;
                                                     if (icol == 1)
                                                     {
-                                                        if (z.LastAttribute.Name.LocalName.ToString().Split('}').Last() == "ccols")
+                                                        if (z.LastAttribute.Name.LocalName.Split('}').Last() == "ccols")
                                                         {
                                                             if (z.FirstAttribute.NextAttribute.Name.ToString().Split('}').Last() == "crows")
                                                             {
@@ -472,7 +472,7 @@ namespace Bravavel.GoFr.UploadContent
                                                     addparam = String.Empty;
                                                     if (icol > Convert.ToInt32(ele.Attributes().Last().Value) - plus)
                                                     {
-                                                        if (z.LastAttribute.Name.LocalName.ToString().Split('}').Last() == "ccols")
+                                                        if (z.LastAttribute.Name.LocalName.Split('}').Last() == "ccols")
                                                         {
                                                             if (z.FirstAttribute.NextAttribute.Name.ToString().Split('}').Last() == "crows")
                                                             {
@@ -562,7 +562,7 @@ namespace Bravavel.GoFr.UploadContent
                                             addparam = String.Empty;
                                             if (icol == 1)
                                             {
-                                                if (z.LastAttribute.Name.LocalName.ToString().Split('}').Last() == "ccols")
+                                                if (z.LastAttribute.Name.LocalName.Split('}').Last() == "ccols")
                                                 {
                                                     if (z.FirstAttribute.NextAttribute.Name.ToString().Split('}').Last() == "crows")
                                                     {
@@ -609,7 +609,7 @@ namespace Bravavel.GoFr.UploadContent
                                             addparam = String.Empty;
                                             if (icol > Convert.ToInt32(element.Attributes().Last().Value) - plus)
                                             {
-                                                if (z.LastAttribute.Name.LocalName.ToString().Split('}').Last() == "ccols")
+                                                if (z.LastAttribute.Name.LocalName.Split('}').Last() == "ccols")
                                                 {
                                                     if (z.FirstAttribute.NextAttribute.Name.ToString().Split('}').Last() == "crows")
                                                     {
@@ -738,7 +738,7 @@ namespace Bravavel.GoFr.UploadContent
                                     }
                                 }
 
-                                lit.Text = lit.Text + element.Name.ToString() + " ||| " + element.Value.ToString() + "<br/>";
+                                lit.Text = lit.Text + element.Name.ToString() + " ||| " + element.Value + "<br/>";
                             }
                         }
                         lit.Text += "<hr/>";
