@@ -37,7 +37,7 @@ namespace Bravavel.GoFr.MasterPages
         /// Hides MasterPage.Page and casts to BasePage, so using a master with a page not derived
         /// from BasePage throws InvalidCastException on access.
         /// </summary>
-        public BasePage Page
+        public new BasePage Page
         {
             get
             {
