@@ -17,10 +17,10 @@ namespace Bravavel.GoFr
             {
                 using (QPDataContext context = new QPDataContext())
                 {
-                    var uc = context.UsersArticles.Where(u => u.UserId == Convert.ToUInt32(UserInfo.USER_ID)).FirstOrDefault();
-                    if (uc != null)
+                    var user = context.UsersArticles.Where(u => u.UserId == Convert.ToUInt32(UserInfo.USER_ID)).FirstOrDefault();
+                    if (user != null)
                     {
-                        if (uc.FullProfile != true || uc.IsEmailConfirmed != true || uc.IsSubscriber != true)
+                        if (user.FullProfile != true || user.IsEmailConfirmed != true || user.IsSubscriber != true)
                         {
                             Response.Redirect("Profile.aspx");
                         }
