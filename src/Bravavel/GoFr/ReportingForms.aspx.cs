@@ -40,10 +40,10 @@ namespace Bravavel.GoFr
                 // "/app/Forms.aspx?id=5" gives "Forms.aspx".
                 // FirstOrDefault yields null when nothing matches.
                 string layoutName = (from p in context.Pages
-                                      from mp in context.TemplatesArticles
-                                      where p.Title == Request.Url.ToString().Split('?').First().Split('/').Last()
-                                      && p.RelationMasterPage_ID == mp.Id
-                                      select mp.Title)
+                                     from mp in context.TemplatesArticles
+                                     where p.Title == Request.Url.ToString().Split('?').First().Split('/').Last()
+                                     && p.RelationMasterPage_ID == mp.Id
+                                     select mp.Title)
                                          .FirstOrDefault();
 
 

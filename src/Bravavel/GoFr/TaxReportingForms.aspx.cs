@@ -28,10 +28,10 @@ namespace Bravavel.GoFr
                 // Only the last URL segment is compared, so pages with the same file name in
                 // different folders resolve to the same layout.
                 string layoutName = (from p in context.Pages
-                                      from mp in context.TemplatesArticles
-                                      where p.Title == Request.Url.ToString().Split('?').First().Split('/').Last()
-                                      && p.RelationMasterPage_ID == mp.Id
-                                      select mp.Title)
+                                     from mp in context.TemplatesArticles
+                                     where p.Title == Request.Url.ToString().Split('?').First().Split('/').Last()
+                                     && p.RelationMasterPage_ID == mp.Id
+                                     select mp.Title)
                                          .FirstOrDefault();
 
 
